@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class END : MonoBehaviour
+{
+
+    
+    public Camera camera;
+
+ 
+    void Start()
+    {
+        
+    }
+
+   
+    void Update()
+    {
+
+
+        if (GetInspectorRotationValueMethod(transform).z< -45)
+        {
+            Time.timeScale = 1;
+            return;
+             
+        }
+
+
+    }
+
+    /// <summary>
+    /// Gives the angle as the Inspector shows it, which can be negative (e.g. -50).
+    /// localEulerAngles stays in 0 to 360 and could not pass the &lt; -45 test.
+    /// </summary>
+    public Vector3 GetInspectorRotationValueMethod(Transform transform)
+    {     
+     
+        System.Type type = transform.GetType();
+        object obj = type.GetProperty("rotationOrder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(transform, null);
+        // The text has the form "(x, y, z)", so stripping the first and last characters leaves
+        // three comma-separated numbers.
+        string str = type.GetMethod("GetLocalEulerAngles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(transform, new object[] { obj }).ToString().Remove(0, 1);
+        string[] splitStr = str.Remove(str.Length - 1, 1).Split(',');
+        return new Vector3(float.Parse(splitStr[0]), float.Parse(splitStr[1]), float.Parse(splitStr[2]));
+
+    }
+
+
+    private void OnCollisionEnter2D(Collision2D collision)
+    {
+        if (collision.collider.tag== "Domino")
+        {
+            Time.timeScale = 0.3f;
+        }
+    }
+
+
+
+
+
+}
