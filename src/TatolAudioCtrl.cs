@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Holds a clip for the game-over sound; OverSound is empty.
+/// Plays the game-over clip on this object's AudioSource.
 /// </summary>
 public class TatolAudioCtrl : MonoBehaviour
 {
@@ -20,5 +20,8 @@ public class TatolAudioCtrl : MonoBehaviour
     }
     public void OverSound()
     {
+        AudioSource audioSource = GetComponent<AudioSource>();
+        audioSource.clip = Overclip;
+        audioSource.Play();
     }
 }

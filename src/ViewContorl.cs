@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using HardLight2D;
 
 /// <summary>
 /// Drives the mode cycle of the two boxes, the end-of-level sequence for pass and fail, pausing,
