@@ -135,11 +135,11 @@ public class JC_Control : MonoBehaviour
         RedBox.gameObject.transform.DOLocalMoveY(5, 1).OnComplete(() =>
         {
             Debug.Log("转换——上升");
-            if (isred)
+            if (!isred)
             {
                 FindObjectOfType<LightMove>().MoveAnim();
-                // This branch runs on the red box, so it moves the box to its own current x; the
-                // actual swap happens in the other branch.
+                // Only the red instance swaps both blocks; the blue instance moves itself alone to
+                // the red block's x.
                 this.gameObject.transform.DOLocalMoveX(RedBox.gameObject.transform.position.x, 2.5f).OnComplete(() =>
                 {
                     this.gameObject.GetComponent<Rigidbody2D>().gravityScale = 1;
@@ -152,8 +152,6 @@ public class JC_Control : MonoBehaviour
 
                 RedBox.gameObject.transform.DOLocalMoveX(LanPos, 2.5f).OnComplete(() =>
                 {
-                    // This checks this object, not the red box, before adding a Rigidbody2D; the
-                    // next line assumes the red box has one again.
                     if (!this.gameObject.GetComponent<Rigidbody2D>())
                     {
                         RedBox.gameObject.AddComponent<Rigidbody2D>();
