@@ -9,7 +9,7 @@ public class ReSetPass : MonoBehaviour
     {
 
     }
-    void ResetLevel()
+    public void ResetLevel()
     {
         float result = FindObjectOfType<Speen>().querylevel();
         if (1 == result)

@@ -187,6 +187,10 @@ public class Speen : MonoBehaviour
         {
             UnityEngine.Object.FindObjectOfType<Shuangchufa>().Huanyuan();
         }
+        if (level == 8)
+        {
+            UnityEngine.Object.FindObjectOfType<ReSetPass>().ResetLevel();
+        }
         // 0 is treated as level 10.
         if (level == 0)
         {
