@@ -117,7 +117,7 @@ public class AudioManager : MonoBehaviour, IPointerDownHandler
                 Contorl.isPass = true;
                 OnButtonPressed.isPass = true;
                 FindObjectOfType<Speen>().End(level);
-                FindObjectOfType<TopChoose>().TopChooseMove(level);
+                FindObjectOfType<TopChoose>().TopChooseMove(level == 0 ? 10 : level);
                 FindObjectOfType<UIChange>().PlayState();
             }
             else

@@ -28,11 +28,12 @@ public class SquareSkill : MonoBehaviour
         box.transform.DOScale(new Vector3(0.165f, 0.165f, 0.165f), 0.1f);
     }
     /// <summary>
-    /// Shrinks both boxes one step per use: 2 uses left is full size 0.2, then 0.165, 0.13 and 0.1
-    /// as number falls to 1, 0 and -1; other values change nothing.
+    /// Counts a use, lowering number by one, and shrinks both boxes one step: 2 uses left is full
+    /// size 0.2, then 0.165, 0.13 and 0.1 as number falls to 1, 0 and -1; other values change nothing.
     /// </summary>
     public void redureNumber()
     {
+        number--;
         switch (number)
         {
 
