@@ -93,9 +93,9 @@ namespace DG.Tweening
         public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
             Make(t, duration, () => t.position, v => t.position = v, _ => endValue, V);
         public static Tweener DOMoveX(this Transform t, float endValue, float duration, bool snapping = false) =>
-            Make(t, duration, () => t.position, v => t.position = v, s => new Vector3(endValue, s.y, s.z), V);
+            Make(t, duration, () => t.position, v => t.position = new Vector3(v.x, t.position.y, t.position.z), s => new Vector3(endValue, s.y, s.z), V);
         public static Tweener DOMoveY(this Transform t, float endValue, float duration, bool snapping = false) =>
-            Make(t, duration, () => t.position, v => t.position = v, s => new Vector3(s.x, endValue, s.z), V);
+            Make(t, duration, () => t.position, v => t.position = new Vector3(t.position.x, v.y, t.position.z), s => new Vector3(s.x, endValue, s.z), V);
         public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
             Make(t, duration, () => t.localPosition, v => t.localPosition = v, _ => endValue, V);
         public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration, bool snapping = false) =>
