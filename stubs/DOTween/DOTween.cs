@@ -99,9 +99,9 @@ namespace DG.Tweening
         public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
             Make(t, duration, () => t.localPosition, v => t.localPosition = v, _ => endValue, V);
         public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration, bool snapping = false) =>
-            Make(t, duration, () => t.localPosition, v => t.localPosition = v, s => new Vector3(endValue, s.y, s.z), V);
+            Make(t, duration, () => t.localPosition, v => t.localPosition = new Vector3(v.x, t.localPosition.y, t.localPosition.z), s => new Vector3(endValue, s.y, s.z), V);
         public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration, bool snapping = false) =>
-            Make(t, duration, () => t.localPosition, v => t.localPosition = v, s => new Vector3(s.x, endValue, s.z), V);
+            Make(t, duration, () => t.localPosition, v => t.localPosition = new Vector3(t.localPosition.x, v.y, t.localPosition.z), s => new Vector3(s.x, endValue, s.z), V);
 
         public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
             Rotate(t, duration, () => t.parent == null ? t.GetLocalEulerAngles(0) : t.eulerAngles, v => t.eulerAngles = v, endValue, mode);
@@ -133,9 +133,9 @@ namespace DG.Tweening
             Make(t, duration, () => t.localScale, v => t.localScale = v, _ => endValue, V);
         public static Tweener DOScale(this Transform t, float endValue, float duration) => t.DOScale(new Vector3(endValue, endValue, endValue), duration);
         public static Tweener DOScaleX(this Transform t, float endValue, float duration) =>
-            Make(t, duration, () => t.localScale, v => t.localScale = v, s => new Vector3(endValue, s.y, s.z), V);
+            Make(t, duration, () => t.localScale, v => t.localScale = new Vector3(v.x, t.localScale.y, t.localScale.z), s => new Vector3(endValue, s.y, s.z), V);
         public static Tweener DOScaleY(this Transform t, float endValue, float duration) =>
-            Make(t, duration, () => t.localScale, v => t.localScale = v, s => new Vector3(s.x, endValue, s.z), V);
+            Make(t, duration, () => t.localScale, v => t.localScale = new Vector3(t.localScale.x, v.y, t.localScale.z), s => new Vector3(s.x, endValue, s.z), V);
 
         static readonly System.Random random = new System.Random();
 
