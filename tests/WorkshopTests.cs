@@ -79,7 +79,7 @@ public class WorkshopTests : SceneTest
     }
 
     static string[] Labels(GameObject list) => list.transform.Cast<Transform>().Select(t => t.GetComponentInChildren<Text>().text).OrderBy(s => s).ToArray();
-    static Onclike Entry(GameObject list, string label) => list.GetComponentsInChildren<Onclike>().First(o => o.text.text == label);
+    static Onclike Entry(GameObject list, string label) => list.transform.GetComponentsInChildren<Onclike>().First(o => o.text.text == label);
     string MapFile(string name) => Path.Combine(dataPath, "CreatMap_Data", name + ".json");
     string Cells(string name) => string.Join(" ", map.LoadMap(name).Select(p => Invariant($"{p.x:0.##}:{p.y:0.##}")));
     string Blocks() => string.Join(" ", mapPar.transform.Cast<Transform>().Select(t => Invariant($"{t.position.x:0.##}:{t.position.y:0.##}")));

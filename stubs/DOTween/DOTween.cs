@@ -11,7 +11,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { Fast }
 
     public class Tween
     {
@@ -104,19 +104,19 @@ namespace DG.Tweening
             Make(t, duration, () => t.localPosition, v => t.localPosition = new Vector3(t.localPosition.x, v.y, t.localPosition.z), s => new Vector3(s.x, endValue, s.z), V);
 
         public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
-            Rotate(t, duration, () => t.parent == null ? t.GetLocalEulerAngles(0) : t.eulerAngles, v => t.eulerAngles = v, endValue, mode);
+            Rotate(t, duration, () => t.parent == null ? t.GetLocalEulerAngles(0) : t.eulerAngles, v => t.eulerAngles = v, endValue);
         public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
-            Rotate(t, duration, () => t.GetLocalEulerAngles(0), v => t.localEulerAngles = v, endValue, mode);
+            Rotate(t, duration, () => t.GetLocalEulerAngles(0), v => t.localEulerAngles = v, endValue);
 
         // Fast turns the shortest way on each axis, then ends on the angles as given.
-        static Tweener Rotate(Transform t, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 end, RotateMode mode)
+        static Tweener Rotate(Transform t, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 end)
         {
             Vector3 from = default, to = default;
             var tw = new Tweener { target = t, duration = duration };
             tw.begin = () =>
             {
                 from = get();
-                to = mode != RotateMode.Fast ? end : from + new Vector3(Delta(from.x, end.x), Delta(from.y, end.y), Delta(from.z, end.z));
+                to = from + new Vector3(Delta(from.x, end.x), Delta(from.y, end.y), Delta(from.z, end.z));
             };
             tw.apply = e => set(e >= 1f ? end : V(from, to, e));
             TweenDriver.Add(tw);
@@ -131,7 +131,6 @@ namespace DG.Tweening
 
         public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) =>
             Make(t, duration, () => t.localScale, v => t.localScale = v, _ => endValue, V);
-        public static Tweener DOScale(this Transform t, float endValue, float duration) => t.DOScale(new Vector3(endValue, endValue, endValue), duration);
         public static Tweener DOScaleX(this Transform t, float endValue, float duration) =>
             Make(t, duration, () => t.localScale, v => t.localScale = new Vector3(v.x, t.localScale.y, t.localScale.z), s => new Vector3(endValue, s.y, s.z), V);
         public static Tweener DOScaleY(this Transform t, float endValue, float duration) =>
@@ -157,10 +156,6 @@ namespace DG.Tweening
 
         public static Tweener DOShakePosition(this Transform t, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true) =>
             Shake(t, duration, new Vector3(strength, strength, strength), fadeOut);
-        public static Tweener DOShakePosition(this Transform t, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true) =>
-            Shake(t, duration, strength, fadeOut);
-        public static Tweener DOShakePosition(this Camera c, float duration, float strength = 3, int vibrato = 10, float randomness = 90, bool fadeOut = true) =>
-            Shake(c.transform, duration, new Vector3(strength, strength, 0), fadeOut);
         public static Tweener DOShakePosition(this Camera c, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool fadeOut = true) =>
             Shake(c.transform, duration, strength, fadeOut);
 
@@ -176,7 +171,7 @@ namespace DG.Tweening
         public static Tweener DOColor(this SpriteRenderer r, Color endValue, float duration) =>
             Make(r, duration, () => r.color, v => r.color = v, _ => endValue, C);
 
-        public static Tweener DOText(this Text text, string endValue, float duration, bool richTextEnabled = true) =>
+        public static Tweener DOText(this Text text, string endValue, float duration) =>
             Make(text, duration, () => 0f, v => text.text = endValue.Substring(0, (int)(endValue.Length * v)), _ => 1f, F);
     }
 }

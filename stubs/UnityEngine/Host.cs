@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(Object target, float due)> destroys = new List<(Object, float)>();
+        static readonly List<Object> destroys = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static Scene? pendingScene;
         static bool inFrame;
@@ -25,15 +25,15 @@ namespace UnityEngine
         {
             inFrame = true;
             Time.Advance(deltaTime);
-            foreach (MonoBehaviour mb in Behaviours(false))
+            foreach (MonoBehaviour mb in Behaviours())
                 if (!mb.awoken) Wake(mb);
-            foreach (MonoBehaviour mb in Behaviours(true))
+            foreach (MonoBehaviour mb in Behaviours())
                 if (!mb.started && !mb.destroyed && mb.enabled)
                 {
                     mb.started = true;
                     if (Call(mb, "Start") is IEnumerator routine) StartCoroutine(mb, routine);
                 }
-            foreach (MonoBehaviour mb in Behaviours(true))
+            foreach (MonoBehaviour mb in Behaviours())
                 if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "Update");
             foreach (var inv in invokes.Where(i => i.due <= Time.time).ToList())
             {
@@ -88,7 +88,7 @@ namespace UnityEngine
         internal static void Register(GameObject go) => objects.Add(go);
         internal static List<GameObject> SceneObjects() => objects.Where(g => !g.destroyed && !g.transform.root.gameObject.prefab).ToList();
 
-        static List<MonoBehaviour> Behaviours(bool started) =>
+        static List<MonoBehaviour> Behaviours() =>
             SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>().ToList()).Where(m => !m.destroyed).ToList();
 
         internal static void Added(Component c)
@@ -128,7 +128,6 @@ namespace UnityEngine
         }
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float time) => invokes.Add((owner, method, Time.time + time));
-        internal static void CancelInvoke(MonoBehaviour owner, string method) => invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -169,15 +168,15 @@ namespace UnityEngine
             c.done = true;
         }
 
-        internal static void ScheduleDestroy(Object target, float t) => destroys.Add((target, Time.time + t));
+        internal static void ScheduleDestroy(Object target) => destroys.Add(target);
 
         static void EndOfFrame()
         {
-            foreach (var d in destroys.Where(d => d.due <= Time.time).ToList())
+            foreach (Object d in destroys.ToList())
             {
                 destroys.Remove(d);
-                if (d.target is GameObject go) Kill(go);
-                else if (d.target is Component c && !(c is Transform) && !c.destroyed)
+                if (d is GameObject go) Kill(go);
+                else if (d is Component c && !(c is Transform) && !c.destroyed)
                 {
                     c.gameObject.components.Remove(c);
                     c.destroyed = true;
@@ -204,16 +203,15 @@ namespace UnityEngine
 
         internal static void LoadScene(Scene scene) => pendingScene = scene;
 
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject root = CloneTree(source, map);
             root.name = source.name + "(Clone)";
             foreach (Component c in map.Values.OfType<Component>()) Relink(c, map);
-            if (parent != null) root.transform.SetParent(parent, false);
-            if (position is Vector3 p) root.transform.position = p;
-            if (rotation is Quaternion r) root.transform.rotation = r;
+            root.transform.position = position;
+            root.transform.rotation = rotation;
             foreach (MonoBehaviour mb in map.Values.OfType<MonoBehaviour>()) Added(mb);
             return (Object)map[original];
         }

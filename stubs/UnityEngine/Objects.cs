@@ -16,7 +16,6 @@ namespace UnityEngine
         string objectName = "";
 
         public virtual string name { get => objectName; set => objectName = value; }
-        public int GetInstanceID() => id;
 
         public static bool operator ==(Object a, Object b)
         {
@@ -30,18 +29,14 @@ namespace UnityEngine
         public override int GetHashCode() => id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) { if (obj) UnityHost.ScheduleDestroy(obj, t); }
+        public static void Destroy(Object obj) { if (obj) UnityHost.ScheduleDestroy(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go) go.transform.root.gameObject.keptOnLoad = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)UnityHost.Clone(original, null, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)UnityHost.Clone(original, null, null, parent);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)UnityHost.Clone(original, position, rotation, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)UnityHost.Clone(original, position, rotation, parent);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)UnityHost.Clone(original, position, rotation);
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
@@ -69,7 +64,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, Type.EmptyTypes) { }
         public GameObject(string name, params Type[] components)
         {
@@ -87,7 +81,6 @@ namespace UnityEngine
         public bool active { get => activeInHierarchy; set => activeFlag = value; }
         public bool activeInHierarchy => activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => activeFlag = value;
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -102,8 +95,6 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
-        public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>();
 
         public static GameObject Find(string name)
         {
@@ -111,9 +102,6 @@ namespace UnityEngine
                 if (go.name == name && go.activeInHierarchy) return go;
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) => UnityHost.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => UnityHost.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
@@ -123,7 +111,6 @@ namespace UnityEngine
         public Transform transform => gameObjectRef.transform;
         public string tag { get => gameObjectRef.tag; set => gameObjectRef.tag = value; }
         public override string name { get => gameObjectRef.name; set => gameObjectRef.name = value; }
-        public bool CompareTag(string t) => gameObjectRef.tag == t;
         public T GetComponent<T>() => gameObjectRef.GetComponent<T>();
         public Component GetComponent(Type type) => gameObjectRef.GetComponent(type);
         public T[] GetComponents<T>() => gameObjectRef.GetComponents<T>();
@@ -148,7 +135,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class YieldInstruction { }
@@ -176,10 +162,7 @@ namespace UnityEngine
 
         public static void print(object message) => Debug.Log(message);
         public void Invoke(string methodName, float time) => UnityHost.AddInvoke(this, methodName, time);
-        public void CancelInvoke() => UnityHost.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => UnityHost.CancelInvoke(this, methodName);
         public Coroutine StartCoroutine(IEnumerator routine) => UnityHost.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo m = UnityHost.FindMethod(GetType(), methodName);
@@ -187,8 +170,6 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)m.Invoke(this, args));
         }
         public void StopCoroutine(Coroutine routine) => UnityHost.StopCoroutines(this, c => c == routine);
-        public void StopCoroutine(IEnumerator routine) => UnityHost.StopCoroutines(this, c => c.stack.Contains(routine));
-        public void StopAllCoroutines() => UnityHost.StopCoroutines(this, c => true);
     }
 
     public class Transform : Component, IEnumerable
@@ -231,7 +212,6 @@ namespace UnityEngine
         public Vector3 lossyScale => parentValue == null ? localScaleValue : Vector3.Scale(parentValue.lossyScale, localScaleValue);
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 forward => rotation * Vector3.forward;
 
         // Read by the scripts through reflection, as the Inspector reads Unity's own transform.
         internal int rotationOrder => 4;
@@ -268,18 +248,13 @@ namespace UnityEngine
             Vector3 v = parentValue == null ? p : parentValue.InverseTransformPoint(p);
             return Div(Quaternion.Inverse(localRotationValue) * (v - localPositionValue), localScaleValue);
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-        public void Translate(Vector3 t) => Translate(t, Space.Self);
-        public void Translate(Vector3 t, Space relativeTo) => position += relativeTo == Space.Self ? rotation * t : t;
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-        public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
-        public void Rotate(Vector3 euler, Space relativeTo)
+        public void Translate(Vector3 t) => position += rotation * t;
+        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+        public void Rotate(Vector3 euler)
         {
             Vector3 hint = inspectorAngles + euler;
-            if (relativeTo == Space.Self) localRotationValue = localRotationValue * Quaternion.Euler(euler);
-            else rotation = Quaternion.Euler(euler) * rotation;
+            localRotationValue = localRotationValue * Quaternion.Euler(euler);
             inspectorAngles = Nearest(localRotationValue.eulerAngles, hint);
         }
 
@@ -295,14 +270,8 @@ namespace UnityEngine
             }
             return t;
         }
-        public int GetSiblingIndex() => parentValue == null ? 0 : parentValue.children.IndexOf(this);
-        public void SetAsLastSibling() { if (parentValue != null) { parentValue.children.Remove(this); parentValue.children.Add(this); } }
         public IEnumerator GetEnumerator() => children.Where(c => c).ToList().GetEnumerator();
     }
 
-    public class RectTransform : Transform
-    {
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-    }
+    public class RectTransform : Transform { }
 }

@@ -7,22 +7,15 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    [Flags]
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezePosition = 3, FreezeAll = 7 }
+    public enum RigidbodyConstraints2D { None = 0, FreezeRotation = 4, FreezeAll = 7 }
     public enum ForceMode2D { Force = 0, Impulse = 1 }
-    public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
 
     public class Rigidbody2D : Component
     {
         public float gravityScale { get; set; } = 1f;
         public float mass { get; set; } = 1f;
         public Vector2 velocity { get; set; }
-        public float angularVelocity { get; set; }
         public RigidbodyConstraints2D constraints { get; set; }
-        public RigidbodyType2D bodyType { get; set; }
-        public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
-        public bool simulated { get; set; } = true;
-        public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
         public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
         public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force / mass;
     }
@@ -30,22 +23,20 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
-        public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
-        internal virtual Vector2 Size => Vector2.one;
+        internal Rigidbody2D Body => GetComponentInParent<Rigidbody2D>();
+        internal virtual Vector2 Size => new Vector2(1, 1);
 
         internal (Vector2 min, Vector2 max) Box()
         {
             Vector3 s = transform.lossyScale, p = transform.position;
             Vector2 half = new Vector2(Math.Abs(Size.x * s.x), Math.Abs(Size.y * s.y)) / 2f;
-            Vector2 c = new Vector2(p.x + offset.x * s.x, p.y + offset.y * s.y);
-            return (c - half, c + half);
+            return ((Vector2)p - half, (Vector2)p + half);
         }
     }
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size { get; set; } = Vector2.one;
+        public Vector2 size { get; set; } = new Vector2(1, 1);
         internal override Vector2 Size => size;
     }
 
@@ -54,17 +45,13 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform => collider != null ? collider.transform : null;
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
@@ -90,7 +77,7 @@ namespace UnityEngine
                 var (min, max) = c.Box();
                 float t0 = 0f, t1 = distance;
                 if (!Slab(origin.x, d.x, min.x, max.x, ref t0, ref t1) || !Slab(origin.y, d.y, min.y, max.y, ref t0, ref t1)) continue;
-                if (t0 < bestT) { bestT = t0; best = new RaycastHit2D { collider = c, distance = t0, point = origin + d * t0 }; }
+                if (t0 < bestT) { bestT = t0; best = new RaycastHit2D { collider = c }; }
             }
             return best;
         }
@@ -112,7 +99,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider2D a = all[i], b = all[j];
-                    if (a.gameObject == b.gameObject || (a.attachedRigidbody == null && b.attachedRigidbody == null) || !Overlap(a, b)) continue;
+                    if (a.gameObject == b.gameObject || (a.Body == null && b.Body == null) || !Overlap(a, b)) continue;
                     var key = a.id < b.id ? (a.id, b.id) : (b.id, a.id);
                     now.Add(key);
                     bool trigger = a.isTrigger || b.isTrigger;
@@ -141,8 +128,8 @@ namespace UnityEngine
 
         static void Message(Collider2D a, Collider2D b, bool trigger, string name)
         {
-            UnityHost.Send(a.gameObject, name, trigger ? (object)b : new Collision2D { collider = b, otherCollider = a });
-            if (a && b) UnityHost.Send(b.gameObject, name, trigger ? (object)a : new Collision2D { collider = a, otherCollider = b });
+            UnityHost.Send(a.gameObject, name, trigger ? (object)b : new Collision2D { collider = b });
+            if (a && b) UnityHost.Send(b.gameObject, name, trigger ? (object)a : new Collision2D { collider = a });
         }
 
         internal static void Clear() => contacts.Clear();

@@ -11,13 +11,11 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
             frameCount++;
@@ -25,7 +23,7 @@ namespace UnityEngine
 
         internal static void Clear()
         {
-            time = deltaTime = unscaledDeltaTime = 0f;
+            time = deltaTime = 0f;
             timeScale = 1f;
             frameCount = 0;
         }
@@ -34,13 +32,12 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
-        static readonly bool[] buttons = new bool[3], buttonsDown = new bool[3];
+        static readonly bool[] buttons = new bool[3];
         public static Vector3 mousePosition { get; internal set; }
 
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetMouseButton(int button) => buttons[button];
-        public static bool GetMouseButtonDown(int button) => buttonsDown[button];
 
         internal static void Set(KeyCode key, bool value)
         {
@@ -48,17 +45,8 @@ namespace UnityEngine
             if (!value) held.Remove(key);
         }
 
-        internal static void SetButton(int button, bool value)
-        {
-            if (value && !buttons[button]) buttonsDown[button] = true;
-            buttons[button] = value;
-        }
-
-        internal static void EndFrame()
-        {
-            down.Clear();
-            Array.Clear(buttonsDown, 0, buttonsDown.Length);
-        }
+        internal static void SetButton(int button, bool value) => buttons[button] = value;
+        internal static void EndFrame() => down.Clear();
 
         internal static void Clear()
         {
@@ -78,7 +66,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; } = true;
         public Color backgroundColor { get; set; }
 
         public static Camera main
@@ -111,8 +98,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Send(message, "", LogType.Log);
-        public static void LogWarning(object message) => Send(message, "", LogType.Warning);
-        public static void LogError(object message) => Send(message, "", LogType.Error);
         public static void LogException(Exception e) => Send(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception);
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
@@ -141,8 +126,6 @@ namespace UnityEngine
                 return path;
             }
         }
-
-        public static void Quit() { }
     }
 
     public static class JsonUtility
@@ -163,9 +146,7 @@ namespace UnityEngine
     {
         float stopAt = float.MinValue;
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool isPlaying => clip != null && (loop ? stopAt != float.MinValue : Time.time < stopAt);
+        public bool isPlaying => clip != null && Time.time < stopAt;
         public void Play() => stopAt = Time.time + (clip != null ? clip.length : 0f);
         public void Stop() => stopAt = float.MinValue;
     }
@@ -175,13 +156,11 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
-        public int sortingOrder { get; set; }
     }
 
     public class SpriteRenderer : Renderer
     {
         public Color color { get; set; } = Color.white;
-        public Sprite sprite { get; set; }
     }
 }
 
@@ -212,41 +191,24 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text { get; set; } = "";
-        public int fontSize { get; set; } = 14;
     }
 
-    public class Image : Graphic
-    {
-        public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1f;
-    }
+    public class Image : Graphic { }
 
     public class Toggle : Behaviour
     {
         public bool isOn { get; set; } = true;
     }
-
-    public class Button : Behaviour
-    {
-        public bool interactable { get; set; } = true;
-    }
 }
 
 namespace UnityEngine.EventSystems
 {
-    public class BaseEventData { }
-
-    public class PointerEventData : BaseEventData
-    {
-        public Vector2 position { get; set; }
-    }
+    public class PointerEventData { }
 
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 }
 
 namespace UnityEngine.SocialPlatforms.GameCenter
