@@ -108,8 +108,8 @@ public class AudioManager : MonoBehaviour, IPointerDownHandler
             level = int.Parse(gameObject.name.Substring(gameObject.name.Length - 1));
             Debug.Log("点击的是第几关呢" + level);
             // A level counts as unlocked when it is at most the saved value, the same rule
-            // ChangeColor uses.
-            if (level < still + 1)
+            // ChangeColor uses (a 0 counts as 10).
+            if ((level == 0 ? 10 : level) < still + 1)
             {
                 Debug.Log("包含，wsmbuzhix??已过关");
                 FindObjectOfType<MusicCtrl>().choosePass();

@@ -276,7 +276,7 @@ public class Contorl : MonoBehaviour
 
             FindObjectOfType<Speen>().CheckFKHorStat();
 
-            // The swap needs both blocks lying flat; NoKillNumber blocks it as well.
+            // The swap needs both blocks lying flat; SquareSkill's count check sets NoKillNumber to block it as well.
             if (!(Speen.RedHorStat && Speen.LanHorStat))
             {
                 if (!Speen.RedHorStat)
@@ -290,7 +290,9 @@ public class Contorl : MonoBehaviour
                 Debug.Log("W剪这里被卡主");
                 return;
 
-            } else if (NoKillNumber)
+            }
+            FindObjectOfType<SquareSkill>().SeSkillNumber();
+            if (NoKillNumber)
             {
                 return;
             }

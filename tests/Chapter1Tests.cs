@@ -209,16 +209,18 @@ public class Chapter1Tests : SceneTest
         Open();
         SquareSkill.number = -1;
 
+        UnityHost.SetKey(KeyCode.W, true);
+        UnityHost.Frame();
+        UnityHost.SetKey(KeyCode.W, false);
+        Assert.True(Contorl.isW);
+        Run(0.3f);
+        Assert.Equal(0.239f, s.red.transform.position.y, 2);
+        Run(1.2f);
         Down(s.left);
         Down(s.right);
         UnityHost.Frame();
         Up(s.left);
         Up(s.right);
-        Assert.True(Contorl.isW);
-        Run(0.3f);
-        Assert.Equal(0.239f, s.red.transform.position.y, 2);
-        Run(1.2f);
-        UnityHost.SetKey(KeyCode.W, true);
         Run(3f);
 
         Assert.Equal(-1.23f, s.red.transform.position.x, 3);
@@ -285,6 +287,10 @@ public class Chapter1Tests : SceneTest
         Assert.Equal(new Color32(96, 96, 96, 255), (Color32)s.levels[1].GetComponent<SpriteRenderer>().color);
 
         s.levels[1].OnPointerDown(new PointerEventData());
+        Run(2f);
+        Assert.Equal("locked", Effect);
+        Assert.Equal(0f, s.map.transform.position.x, 3);
+        s.levels[9].OnPointerDown(new PointerEventData());
         Run(2f);
         Assert.Equal("locked", Effect);
         Assert.Equal(0f, s.map.transform.position.x, 3);
@@ -374,6 +380,7 @@ public class Chapter1Tests : SceneTest
         Assert.Equal("BGM3", bgm.clip.name);
         station.OnclickNext();
         Assert.False(bgm.enabled);
+        Assert.False(bgm.isPlaying);
         Assert.True(station.cha.gameObject.activeSelf);
         station.OnclickNext();
         Assert.True(bgm.enabled);

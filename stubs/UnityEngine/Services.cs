@@ -146,8 +146,8 @@ namespace UnityEngine
     {
         float stopAt = float.MinValue;
         public AudioClip clip { get; set; }
-        public bool isPlaying => clip != null && Time.time < stopAt;
-        public void Play() => stopAt = Time.time + (clip != null ? clip.length : 0f);
+        public bool isPlaying => enabled && clip != null && Time.time < stopAt;
+        public void Play() { if (enabled) stopAt = Time.time + (clip != null ? clip.length : 0f); }
         public void Stop() => stopAt = float.MinValue;
     }
 
