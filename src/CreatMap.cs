@@ -47,7 +47,7 @@ public class CreatMap : MonoBehaviour
 
     /// <summary>
     /// Entry point for a map file: LoadMap returns null when it had to create the file, so a new
-    /// map starts with no blocks spawned.
+    /// map starts with no blocks spawned and keeps the placeholder list LoadMap left.
     /// </summary>
     public void NowFirstDo(string name)
     {
@@ -56,9 +56,10 @@ public class CreatMap : MonoBehaviour
         poslist =new List<Transform>();
         NowFileNmae = name;
         Debug.Log(Application.persistentDataPath);
-        boxPosList = LoadMap(name);
-        if (boxPosList!=null)
+        List<BoxPos> loaded = LoadMap(name);
+        if (loaded!=null)
         {
+            boxPosList = loaded;
             foreach (var item in boxPosList)
             {
                 Transform pos = Instantiate(mapBox, new Vector3((float)item.x, (float)item.y, 0), Quaternion.identity).transform;
@@ -284,8 +285,8 @@ public class CreatMap : MonoBehaviour
             {
                 Directory.CreateDirectory(Application.persistentDataPath + "/CreatMap_Data");
             }
-            // A missing file is created with the (150, 150) placeholder list, but null is still
-            // returned, so the caller spawns nothing.
+            // A missing file is created with the (150, 150) placeholder list, kept in boxPosList;
+            // null is returned, so the caller spawns nothing.
             File.Create(Application.persistentDataPath + "/CreatMap_Data/" + fiename + ".json").Dispose();
 
             BinaryFormatter binaryFormatte2 = new BinaryFormatter();

@@ -47,8 +47,7 @@ public class MenuManger : MonoBehaviour
                 if (!filesInfo[a].Name.EndsWith(".meta"))//避免读meta文件
                 {
                     Debug.Log("Name:" + filesInfo[a].Name);
-                    // posx keeps growing across calls, so each refresh places the new buttons
-                    // further right; it is never reset.
+                    // Each button goes 0.6 right of the last; Shuaxin starts posx over.
                     posx = posx + 0.6f;
                     GameObject bo = Instantiate(MenuBox, new Vector3(posx, 0.6f, 0), Quaternion.identity);
                     GameObject box = Instantiate(newbox, new Vector3(0, 0, 0), Quaternion.identity);
@@ -127,8 +126,8 @@ public class MenuManger : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the Cannac children are destroyed; buttons under CreatMapNum are not cleared here and
-    /// pile up with each refresh.
+    /// Destroys the Cannac entries and the CreatMapNum buttons, then rebuilds both from the folder
+    /// where Start places them.
     /// </summary>
     public void Shuaxin()
     {
@@ -137,6 +136,11 @@ public class MenuManger : MonoBehaviour
         {
             Destroy(child.gameObject);
         }
+        foreach (Transform child in CreatMapNum.transform)
+        {
+            Destroy(child.gameObject);
+        }
+        posx = -10.6f;
         string folder = Application.persistentDataPath + "/CreatMap_Data";
         if (System.IO.Directory.Exists(folder) == true)
         {

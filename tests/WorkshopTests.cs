@@ -119,6 +119,8 @@ public class WorkshopTests : SceneTest
         menu.Shuaxin();
         UnityHost.Frame();
         Assert.Equal(new[] { "m1", "m2", "m3" }, Labels(cannac));
+        Assert.Equal(new[] { "m1", "m2", "m3" }, Labels(mapNum));
+        Assert.Equal(new[] { -10f, -9.4f, -8.8f }, mapNum.transform.Cast<Transform>().Select(t => MathF.Round(t.position.x, 2)).OrderBy(x => x));
         Assert.Empty(errors);
     }
 
@@ -136,6 +138,7 @@ public class WorkshopTests : SceneTest
         Assert.False(newFile.activeSelf);
         Assert.True(mapButton.activeSelf && map.enabled);
         Assert.Equal("castle", map.NowFileNmae);
+        view.Save();
         Assert.Equal("150:150", Cells("castle"));
         Assert.Equal("", Blocks());
         Assert.Equal(0.2f, cam.transform.position.x, 3);
@@ -186,6 +189,7 @@ public class WorkshopTests : SceneTest
         Run(1.1f);
         Assert.False(File.Exists(MapFile("m1")));
         Assert.Equal(new[] { "m2" }, Labels(cannac));
+        Assert.Equal(new[] { "m2" }, Labels(mapNum));
         Assert.False(delMenu.activeSelf || delMenu2.activeSelf);
         Assert.Empty(errors);
     }
