@@ -193,13 +193,17 @@ public class JC_Control : MonoBehaviour
         isW = false;
     }
 
+    /// <summary>
+    /// Restarts the current stage in place: the blocks go back where the stage placed them, the
+    /// death latches clear and the buttons come back.
+    /// </summary>
     public void Over()
     {
-        float a = FindObjectOfType<Speen>().querylevel() ;
-     
-        FindObjectOfType<Speen>().End((int)a);
-
-        
+        RedBox.localPosition = JC_ControlTextTwoStatge.TowStart ? new Vector3(-5.75f, 1.75f, 0) : new Vector3(-7, 2.69f, 0);
+        LanBox.localPosition = JC_ControlTextTwoStatge.TowStart ? new Vector3(5.75f, 1.75f, 0) : new Vector3(7, 2.69f, 0);
+        isPass = false;
+        suo2 = false;
+        FindObjectOfType<JC_ChuPingControl>().TrueChuping();
     }
 
     void Update()

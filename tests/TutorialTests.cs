@@ -113,6 +113,28 @@ public class TutorialTests : SceneTest
     }
 
     [Fact]
+    public void AFallRestartsTheStageInPlace()
+    {
+        Tutorial(true);
+        Run(10);
+        Hold(left, 1);
+        Hold(right, 1.5f);
+        Run(10);
+        blue.transform.position = new Vector3(7, -1.5f, 0);
+        UnityHost.Frame();
+        Assert.False(left.activeSelf || right.activeSelf);
+
+        Run(1.1f);
+        Assert.Equal(new Vector3(-7, 2.69f, 0), red.transform.position);
+        Assert.Equal(new Vector3(7, 2.69f, 0), blue.transform.position);
+        Assert.True(left.activeSelf && right.activeSelf);
+        Hold(right, 2.5f);
+        Run(2.5f);
+        Assert.True(JC_ControlTextTwoStatge.TowStart);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
     public void StageTwoCountsTheContactReachesTheDashedLineAndLoadsCharep1()
     {
         Tutorial(false);
@@ -124,6 +146,9 @@ public class TutorialTests : SceneTest
         Object.FindObjectOfType<JC_ControlTextTwoStatge>().StartTwoOpen();
         Run(13);
         Assert.Equal("t3", text.text);
+        blue.transform.position = new Vector3(5.75f, -1.5f, 0);
+        Run(1.2f);
+        Assert.Equal(new Vector3(5.75f, 1.75f, 0), blue.transform.position);
         Assert.True(left.activeSelf && right.activeSelf);
 
         Hold(left, 0.5f);
