@@ -276,7 +276,8 @@ public class Contorl : MonoBehaviour
 
             FindObjectOfType<Speen>().CheckFKHorStat();
 
-            // The swap needs both blocks lying flat; SquareSkill's count check sets NoKillNumber to block it as well.
+            // The swap needs both blocks lying flat; SquareSkill's count check sets NoKillNumber to
+            // block it as well.
             if (!(Speen.RedHorStat && Speen.LanHorStat))
             {
                 if (!Speen.RedHorStat)
