@@ -24,16 +24,23 @@ public class JumpContorl : MonoBehaviour
     {
         if (isA && !suo)
         {
-            // Destroy takes effect at frame end and AddComponent does not check, so repeated swaps
-            // could stack JumpFK copies.
-            Destroy(JumpB.GetComponent<JumpFK>());
-            JumpA.AddComponent<JumpFK>();
+            // The moved pad takes the removed one's Fore; a pad with JumpFK already keeps its own.
+            JumpFK old = JumpB.GetComponent<JumpFK>();
+            Destroy(old);
+            if (!JumpA.GetComponent<JumpFK>())
+            {
+                JumpA.AddComponent<JumpFK>().Fore = old.Fore;
+            }
             suo = true;
         }
         if (!isA && !suo)
         {
-            Destroy(JumpA.GetComponent<JumpFK>());
-            JumpB.AddComponent<JumpFK>();
+            JumpFK old = JumpA.GetComponent<JumpFK>();
+            Destroy(old);
+            if (!JumpB.GetComponent<JumpFK>())
+            {
+                JumpB.AddComponent<JumpFK>().Fore = old.Fore;
+            }
             suo = true;
         }
     }

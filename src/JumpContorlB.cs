@@ -16,22 +16,25 @@ public class JumpContorlB : MonoBehaviour
     }
 
     /// <summary>
-    /// Both methods keep JumpFK on only one pad; the guard prevents a second copy on the target.
+    /// Both methods keep JumpFK on only one pad, with the removed pad's Fore; the guard prevents a
+    /// second copy on the target.
     /// </summary>
     public void JumpStop()
     {
-        Destroy(JumpB.GetComponent<JumpFK>());
+        JumpFK old = JumpB.GetComponent<JumpFK>();
+        Destroy(old);
         if (!JumpA.GetComponent<JumpFK>())
         {
-            JumpA.AddComponent<JumpFK>();
+            JumpA.AddComponent<JumpFK>().Fore = old.Fore;
         }
     }
     public void JumpStart()
     {
-        Destroy(JumpA.GetComponent<JumpFK>());
+        JumpFK old = JumpA.GetComponent<JumpFK>();
+        Destroy(old);
         if (!JumpB.GetComponent<JumpFK>())
         {
-            JumpB.AddComponent<JumpFK>();
+            JumpB.AddComponent<JumpFK>().Fore = old.Fore;
         }
     }
 

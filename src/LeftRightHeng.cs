@@ -39,6 +39,8 @@ public class LeftRightHeng : MonoBehaviour
                     if (isYou)
                     {
                         gameObject.GetComponent<BoxCollider2D>().isTrigger = true;
+                        GameObject.Find("BoxLan").transform.parent = null;
+                        GameObject.Find("BoxRed").transform.parent = null;
                         isYou = false;
                         Contorl.isPass = false;
                         OnButtonPressed.isPass = false;
@@ -59,8 +61,6 @@ public class LeftRightHeng : MonoBehaviour
                     if (isYou)
                     {
                         gameObject.GetComponent<BoxCollider2D>().isTrigger = true;
-                        // Only this direction unparents the boxes; arriving on the left leaves
-                        // them parented while the collider turns to trigger.
                         GameObject.Find("BoxLan").transform.parent = null;
                         GameObject.Find("BoxRed").transform.parent = null;
                         isYou = false;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 
@@ -50,6 +51,7 @@ public class Rotate : MonoBehaviour
         string[] temp = value.ToString().Remove(0, 1).Remove(value.ToString().Length - 2, 1).Split(',');
 
 
-        return new Vector3(float.Parse(temp[0]), float.Parse(temp[1]), float.Parse(temp[2]));
+        return new Vector3(float.Parse(temp[0], CultureInfo.InvariantCulture), float.Parse(temp[1], CultureInfo.InvariantCulture),
+            float.Parse(temp[2], CultureInfo.InvariantCulture));
     }
 }

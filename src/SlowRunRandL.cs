@@ -34,11 +34,11 @@ public class SlowRunRandL : MonoBehaviour
 
 
 
-        // Starts a new tween every 0.1 s using the current dir. dir flips only when a leg
-        // completes, so the same leg is restarted over and over and DOTween keeps stacking tweens
-        // on the transform.
+        // Starts a leg using the current dir, then checks every 0.1 s until that leg completes and
+        // flips dir.
         while (true)
         {
+            bool leg = dir;
             if (dir == true)
             {
                 this.gameObject.transform.DOLocalMoveX(245.2f, SpeedTime).OnComplete(() => {
@@ -52,7 +52,8 @@ public class SlowRunRandL : MonoBehaviour
             } 
 
 
-            yield return new WaitForSeconds(.1f);
+            while (dir == leg)
+                yield return new WaitForSeconds(.1f);
         }
 
 

@@ -9,13 +9,16 @@ public class Stone : MonoBehaviour
     public GameObject shuDang;
     public static bool xiec;
     public bool isUpDown;
+    Vector3 xuxianPos, xuxianScale;
     /// <summary>
     /// Returns the stone, outline, falling tile and blocker to their start positions and colour;
-    /// the positions are local and fixed.
+    /// the outline's are kept at Start, the others are local and fixed.
     /// </summary>
     public void Huanyuan()
     {
         xuxian.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
+        xuxian.transform.localPosition = xuxianPos;
+        xuxian.transform.localScale = xuxianScale;
         Change1.transform.DORotate(new Vector3(0, 0, 0), 1f);
         gameObject.transform.DOLocalMove(new Vector3(298.5f, -5.455f, 0), 0.5f);
         DownFk.transform.DOLocalMove(new Vector3(312.71f, 0, 0), 2f);
@@ -23,7 +26,8 @@ public class Stone : MonoBehaviour
     }
     void Start()
     {
-
+        xuxianPos = xuxian.transform.localPosition;
+        xuxianScale = xuxian.transform.localScale;
     }
 
     // Update is called once per frame

@@ -37,9 +37,8 @@ public class TriggerCreateFK : MonoBehaviour
                 BeiCreate.SetActive(true);
                 if (chooseResult == 1)
                 {
-                    // Collapses the width almost at once so LengthAnim can grow it from zero.
-                    BeiCreate.transform.DOScaleX(0, 0.01f);
-                    LengthAnim();
+                    // Collapses the width almost at once, then LengthAnim grows it from zero.
+                    BeiCreate.transform.DOScaleX(0, 0.01f).OnComplete(LengthAnim);
                 }
                 else if (chooseResult==2)
                 {

@@ -124,9 +124,12 @@ public class Chapter1MechanicsTests : SceneTest
     {
         GameObject red = Block("BoxRed", -50);
         red.layer = 8;
-        GameObject a = Piece("A", 5, false, typeof(JumpFK)), b = Piece("B", 10, false, typeof(JumpFK));
+        // A moved pad keeps the push of the pad it leaves.
+        GameObject a = Piece("A", 5, false, typeof(JumpFK)), b = Piece("B", 10, false);
+        a.GetComponent<JumpFK>().Fore = 300;
         Add<JumpContorl>("JumpContorl", j => { j.JumpA = a; j.JumpB = b; });
         GameObject c = Piece("C", 15, false, typeof(JumpFK)), d = Piece("D", 20, false, typeof(JumpFK));
+        c.GetComponent<JumpFK>().Fore = 300;
         JumpContorlB cb = Add<JumpContorlB>("JumpContorlB", j => { j.JumpA = c; j.JumpB = d; });
         // Level 7: a block inside the trigger and on the ray swaps the pads and solidifies "qiang".
         GameObject a7 = Make("JumpA7"), b7 = Make("JumpB7"), fall = Piece("FallDown", 30, true, typeof(FallDownNoCollide));
@@ -141,7 +144,7 @@ public class Chapter1MechanicsTests : SceneTest
         UnityHost.Run(0.06f);
 
         Assert.Null(a.GetComponent<JumpFK>());
-        Assert.NotNull(b.GetComponent<JumpFK>());
+        Assert.Equal(300f, b.GetComponent<JumpFK>().Fore);
         Assert.NotNull(c.GetComponent<JumpFK>());
         Assert.Null(d.GetComponent<JumpFK>());
         cb.JumpStart();
@@ -149,6 +152,7 @@ public class Chapter1MechanicsTests : SceneTest
         UnityHost.Frame();
         Assert.Null(c.GetComponent<JumpFK>());
         Assert.Single(d.GetComponents<JumpFK>());
+        Assert.Equal(300f, d.GetComponent<JumpFK>().Fore);
 
         Assert.True(qiang.GetComponent<BoxCollider2D>().isTrigger);
         Put(red, 30.3f);
@@ -254,16 +258,22 @@ public class Chapter1MechanicsTests : SceneTest
         Assert.Empty(errors);
     }
 
+    static LeftRightHeng Carrier(bool dir)
+    {
+        LeftRightHeng heng = Piece("LeftRightHeng", 0, false, typeof(LeftRightHeng)).GetComponent<LeftRightHeng>();
+        heng.left = At("LeftEnd", -2).gameObject;
+        heng.right = At("RightEnd", 2).gameObject;
+        heng.dir = dir;
+        Run(1.5f);
+        return heng;
+    }
+
     [Fact]
     public void TheCarrierTakesABlockAcrossAndLetsItGo()
     {
         GameObject red = Block("BoxRed", -50);
         Block("BoxLan", 50);
-        LeftRightHeng heng = Piece("LeftRightHeng", 0, false, typeof(LeftRightHeng)).GetComponent<LeftRightHeng>();
-        heng.left = At("LeftEnd", -2).gameObject;
-        heng.right = At("RightEnd", 2).gameObject;
-        heng.dir = true;
-        Run(1.5f);
+        LeftRightHeng heng = Carrier(true);
 
         Put(red, -2.3f);
         Run(1);
@@ -282,6 +292,19 @@ public class Chapter1MechanicsTests : SceneTest
     }
 
     [Fact]
+    public void TheCarrierLetsTheBlockGoAtTheLeftEndToo()
+    {
+        GameObject red = Block("BoxRed", -50);
+        Block("BoxLan", 50);
+        Carrier(false);
+        Put(red, 2.3f);
+        Run(5);
+        Assert.Equal(-2f, red.transform.position.x, 3);
+        Assert.Null(red.transform.parent);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
     public void TheRevealTriggerGrowsItsCoverAndALevel8RetryHidesIt()
     {
         GameObject red = Block("BoxRed", -50), lan = Block("BoxLan", 50);
@@ -295,6 +318,8 @@ public class Chapter1MechanicsTests : SceneTest
         UnityHost.Frame();
 
         Put(red, -10);
+        UnityHost.Run(0.01f, 0.005f);
+        Assert.Equal(0f, cover.transform.localScale.x, 3);
         Run(0.7f);
         Assert.True(cover.activeSelf);
         Assert.Equal(3f, cover.transform.localScale.x, 3);
@@ -397,6 +422,9 @@ public class Chapter1MechanicsTests : SceneTest
         MirrorSquare ms = Add<MirrorSquare>("MirrorSquare", m => m.fu = At("fu", 100, 1));
         ms.transform.position = new Vector3(259.7f, 1, 0);
         Rotate spin = Add<Rotate>("Rotate", r => r.speed = 90);
+        // SlowRunRandL takes SpeedTime for a leg from local x 231.11 to 245.2.
+        SlowRunRandL slow = Add<SlowRunRandL>("SlowRunRandL", r => { r.dir = true; r.SpeedTime = 2; });
+        slow.transform.localPosition = new Vector3(231.11f, 0, 0);
         UnityHost.Frame();
 
         Put(mirror, 10);
@@ -404,6 +432,7 @@ public class Chapter1MechanicsTests : SceneTest
         Assert.False(ud.dir);
         Assert.Equal(260f, ms.transform.position.x, 3);
         Assert.Equal(90f * 1.24f, spin.v3.z, 1);
+        Assert.Equal(243.06f, slow.transform.localPosition.x, 1);
         Run(2.2f);
         Assert.True(ud.dir);
         Assert.Equal(2f, mirror.transform.position.y, 3);
