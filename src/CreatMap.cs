@@ -89,15 +89,15 @@ public class CreatMap : MonoBehaviour
     }
     public bool thiscando = true;
     /// <summary>
-    /// Held left mouse paints in mode 0 while the file panel is closed; any other case erases,
-    /// including mode 0 with the panel open.
+    /// Held left mouse paints in mode 0 and erases in mode 1 while the file panel is closed; with
+    /// the panel open the clicks are for the panel and leave the grid alone.
     /// </summary>
     void ScreenPointToWorldPoint()
         {
-            if (Input.GetMouseButton(0))
+            if (Input.GetMouseButton(0)&&!NowdoSave)
             {
             
-                if(isnowStatic==0&&!NowdoSave)
+                if(isnowStatic==0)
                     CreatSetMap();
                 else
                     DeletMap(NowFileNmae);
@@ -192,8 +192,8 @@ public class CreatMap : MonoBehaviour
               float posz = float.Parse(MousePos_2D.z.ToString("0.0"));
               Vector3 worldPos = new Vector3(posx, posy, posz);
 
-        // Only the first block at the cursor is removed; the method returns straight after
-        // removing it, which also ends the loop before the changed list is iterated again.
+        // Only the first block at the cursor is removed; the loops break straight after removing
+        // it, before the changed lists are iterated again, and the save below follows.
         foreach (var item in poslist)
         {
             if (item.gameObject!=null)
@@ -210,17 +210,16 @@ public class CreatMap : MonoBehaviour
                             if ((float)box.x == item.position.x && (float)box.y == item.position.y)
                             {
                                 boxPosList.Remove(box);
-                                return;
+                                break;
                             }
                         }
-                        return;
+                        break;
                     }
                     
                 }
             }
            
         }
-        // This save is reached only when no block matched the cursor.
         string jsons = JsonMapper.ToJson(boxPosList);
 
         if (IsAutoSave)

@@ -32,31 +32,35 @@ public class CreatMapManger : MonoBehaviour
     {
         
 
-        if (Input.GetKey(KeyCode.A))//向左
+        if (Input.GetKey(KeyCode.A) && ViewContorl.CandoMove)//向左
         {
-            Ared.transform.position += new Vector3(-1, 0, 0) * Time.deltaTime;
-            Bbuld.transform.position += new Vector3(-1, 0, 0) * Time.deltaTime;
+            if (Ared.GetComponent<No2Contorl>().nowcandoLeft)
+                Ared.transform.position += new Vector3(-1, 0, 0) * Time.deltaTime;
+            if (Bbuld.GetComponent<No2Contorl>().nowcandoLeft)
+                Bbuld.transform.position += new Vector3(-1, 0, 0) * Time.deltaTime;
 
         }
-        if (Input.GetKey(KeyCode.D))//向右
+        if (Input.GetKey(KeyCode.D) && ViewContorl.CandoMove)//向右
         {
-            Ared.transform.position += new Vector3(1, 0, 0) * Time.deltaTime;
-            Bbuld.transform.position += new Vector3(1, 0, 0) * Time.deltaTime;
+            if (Ared.GetComponent<No2Contorl>().nowcandoRight)
+                Ared.transform.position += new Vector3(1, 0, 0) * Time.deltaTime;
+            if (Bbuld.GetComponent<No2Contorl>().nowcandoRight)
+                Bbuld.transform.position += new Vector3(1, 0, 0) * Time.deltaTime;
 
         }
 
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space) && ViewContorl.CandoChange)
         {
             ViewContorl.ChangeMod();
         }
         // Leaving the box x in (-16, 16.7] and y in (-1.5, 1.74) with either character ends the
-        // round.
-        if (Ared.transform.position.x > 16.7f || Ared.transform.position.x <= -16 || Ared.transform.position.y <= -1.5 || Ared.transform.position.y >= 1.74)
+        // round, once until DoEnd's return finishes.
+        if (!viewContorl.NowEnd && (Ared.transform.position.x > 16.7f || Ared.transform.position.x <= -16 || Ared.transform.position.y <= -1.5 || Ared.transform.position.y >= 1.74))
         {
             viewContorl.DoEnd(true);
         }
 
-        if (Bbuld.transform.position.x > 16.7f || Bbuld.transform.position.x <= -16 || Bbuld.transform.position.y <= -1.5 || Bbuld.transform.position.y >= 1.74)
+        if (!viewContorl.NowEnd && (Bbuld.transform.position.x > 16.7f || Bbuld.transform.position.x <= -16 || Bbuld.transform.position.y <= -1.5 || Bbuld.transform.position.y >= 1.74))
         {
             viewContorl.DoEnd(true);
         }

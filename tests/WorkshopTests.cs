@@ -92,11 +92,11 @@ public class WorkshopTests : SceneTest
         Run(1.1f);
     }
 
-    void Hold(float x, float y)
+    void Hold(float x, float y, float seconds = 0.1f)
     {
         UnityHost.SetMousePosition(cam.WorldToScreenPoint(new Vector3(x, y, 0)));
         UnityHost.SetMouseButton(0, true);
-        Run(0.1f);
+        Run(seconds);
         UnityHost.SetMouseButton(0, false);
     }
 
@@ -155,7 +155,12 @@ public class WorkshopTests : SceneTest
         Assert.Equal("0.5:0.3", Blocks());
         Assert.Equal("150:150 0.5:0.3", Cells("p"));
 
+        map.Panel.SetActive(true);
+        Hold(0.5f, 0.3f);
         map.Xiangpicha();
+        Hold(0.5f, 0.3f);
+        Assert.Equal("0.5:0.3", Blocks());
+        map.Panel.SetActive(false);
         Hold(0.5f, 0.3f);
         Assert.Equal("", Blocks());
         Assert.Equal("150:150", Cells("p"));
@@ -331,7 +336,7 @@ public class WorkshopTests : SceneTest
         Run(1.7f);
         Assert.Equal("150:150 0.5:0.3 -1:0.2", Blocks());
         map.Xiangpicha();
-        Hold(0.5f, 0.3f);
+        Hold(0.5f, 0.3f, 0.02f);
         Assert.Equal("150:150 -1:0.2", Blocks());
         Assert.Equal("150:150 -1:0.2", Cells("rt"));
         Assert.Empty(errors);
@@ -362,6 +367,14 @@ public class WorkshopTests : SceneTest
         Run(2.1f);
         Assert.True(view.CandoChange);
         Assert.Equal(-1, a.GetComponent<Rigidbody2D>().gravityScale);
+        for (int i = 0; i < 2; i++)
+        {
+            UnityHost.SetKey(KeyCode.Space, true);
+            UnityHost.SetKey(KeyCode.Space, false);
+            UnityHost.Frame();
+        }
+        Assert.Equal(2, view.statics);
+        Run(2.1f);
 
         b.transform.position = new Vector3(1, -2, 0);
         UnityHost.Frame();
@@ -369,6 +382,7 @@ public class WorkshopTests : SceneTest
         Assert.Null(b.GetComponent<Rigidbody2D>());
         Run(2.5f);
         Assert.Equal(new Vector3(1, 0, 0), b.transform.position);
+        Assert.Equal(180f, b.transform.eulerAngles.z, 2);
         Assert.NotNull(b.GetComponent<Rigidbody2D>());
         Assert.False(view.NowEnd);
         Assert.Empty(errors);
