@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class END : MonoBehaviour
@@ -41,7 +42,8 @@ public class END : MonoBehaviour
         // three comma-separated numbers.
         string str = type.GetMethod("GetLocalEulerAngles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(transform, new object[] { obj }).ToString().Remove(0, 1);
         string[] splitStr = str.Remove(str.Length - 1, 1).Split(',');
-        return new Vector3(float.Parse(splitStr[0]), float.Parse(splitStr[1]), float.Parse(splitStr[2]));
+        // Vector3.ToString writes the numbers in the invariant culture, so they are read in it too.
+        return new Vector3(float.Parse(splitStr[0], CultureInfo.InvariantCulture), float.Parse(splitStr[1], CultureInfo.InvariantCulture), float.Parse(splitStr[2], CultureInfo.InvariantCulture));
 
     }
 

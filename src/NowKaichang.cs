@@ -203,16 +203,14 @@ public class NowKaichang : MonoBehaviour
                                                                 {
                                                                     BoxA.SetActive(false);                //方块隐藏
                                                                     BoxB.SetActive(false);
-                                                                    // LoadScene finishes at the start of the next frame,
-                                                                    // so the camera tween below is still created in this
-                                                                    // callback.
-                                                                    SceneManager.LoadScene("JiaochengSet");     //场景切换
 
-                                                                    // The enter button shows only after this 1 s camera
-                                                                    // move ends.
+                                                                    // The enter button shows and the scene changes only
+                                                                    // after this 1 s camera move ends, as the load
+                                                                    // destroys the camera and the button.
                                                                     Camera.main.transform.DOMoveY(0.2f, 1f).OnComplete(() =>         //镜头上移
                                                                     {
                                                                         jinru.SetActive(true);
+                                                                        SceneManager.LoadScene("JiaochengSet");     //场景切换
                                                                     });
                                                                 });
                                                             });

@@ -40,16 +40,13 @@ public class Save : MonoBehaviour
 
 
     /// <summary>
-    /// Always ends up writing Charper1_Pass = 10, whatever a is; the file is rewritten ten times.
+    /// a is the level just passed, so the level after it is stored as chapter 1 progress.
     /// </summary>
     public void save(int a)
     {
-        for (int i = 0; i < 10; i++)
-        {
-            savePlayerData.Charper1_Pass = i + 1;
-            string json = JsonUtility.ToJson(savePlayerData);
-            File.WriteAllText(path, json);
-        }
+        savePlayerData.Charper1_Pass = a + 1;
+        string json = JsonUtility.ToJson(savePlayerData);
+        File.WriteAllText(path, json);
 
 
 
@@ -111,14 +108,11 @@ public class Save : MonoBehaviour
     //保存的方法
     public void save2(int a)
     {
-        // Always ends up writing Charper2_Pass = 10, whatever a is; note chapter 1 counts from i +
-        // 1 and this counts from i.
-        for (int i = 0; i < 11; i++) {
-            savePlayerData.Charper2_Pass = i;
-            string json = JsonUtility.ToJson(savePlayerData);
-            File.WriteAllText(path, json);
-            print("执行保存了");
-        }
+        // a is stored as it is: ViewContorl.DoEnd already passes the level after the one passed.
+        savePlayerData.Charper2_Pass = a;
+        string json = JsonUtility.ToJson(savePlayerData);
+        File.WriteAllText(path, json);
+        print("执行保存了");
        
     }
    

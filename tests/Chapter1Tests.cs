@@ -126,7 +126,7 @@ public class Chapter1Tests : SceneTest
         HoldUntil(s.right, () => Contorl.isPass);
         Assert.Equal("pass", Effect);
         Assert.True(s.music.audioSource1.isPlaying);
-        Assert.Equal(10, s.save.ReadLoad1());
+        Assert.Equal(2, s.save.ReadLoad1());
         Run(5f);
 
         Assert.Equal(-6f, s.map.transform.position.x, 3);

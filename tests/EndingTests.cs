@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -21,6 +22,15 @@ public class EndingTests : SceneTest
         domino.transform.position = new Vector3(-4, 0);
 
         UnityHost.Frame();
+        Assert.Equal(0.3f, Time.timeScale);
+        // A comma-decimal locale still reads -10 as -10, not -1000.
+        CultureInfo was = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        end.transform.eulerAngles = new Vector3(0, 0, -10);
+        UnityHost.Frame();
+        CultureInfo.CurrentCulture = was;
         Assert.Equal(0.3f, Time.timeScale);
         end.transform.eulerAngles = new Vector3(0, 0, -50);
         UnityHost.Frame();

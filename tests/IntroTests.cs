@@ -30,11 +30,13 @@ public class IntroTests : SceneTest
 
         k.IsDoItKaichang();
         Assert.False(k.jinru.activeSelf || k.LightZi.activeSelf);
-        Run(15);
+        Run(16);
         Assert.Equal("JiaochengSet", SceneManager.GetActiveScene().name);
         Assert.False(boxA.activeSelf || boxB.activeSelf);
         Assert.True(k.LightLan.activeSelf);
         Assert.Equal(1.56f, cam.orthographicSize, 3);
+        Assert.Equal(0.2f, cam.transform.position.y, 3);
+        Assert.True(k.jinru.activeSelf);
         Assert.Equal(new Vector3(-0.384f, 6.5f, 0), a.transform.position);
         Assert.Equal(0f, bodyB.gravityScale);
         Assert.Same(second, source.clip);

@@ -20,8 +20,9 @@ public class SaveTests : SceneTest
         chapter2.save2(2);
 
         SavePlayerData data = JsonUtility.FromJson<SavePlayerData>(File.ReadAllText(SaveFile));
-        Assert.Equal((10, 10), (data.Charper1_Pass, data.Charper2_Pass));
-        Assert.Equal((10, 10), (chapter2.ReadLoad1(), chapter2.ReadLoad2()));
+        // save gets the level just passed and keeps the next; save2 gets the value to keep.
+        Assert.Equal((4, 2), (data.Charper1_Pass, data.Charper2_Pass));
+        Assert.Equal((4, 2), (chapter2.ReadLoad1(), chapter2.ReadLoad2()));
         Assert.Empty(errors);
     }
 
