@@ -110,8 +110,7 @@ public static class Charep1Scene
             level.SetParent(s.map.transform, false);
             level.localPosition = new Vector3(6f * k, 0f, 0f);
             float rx = Starts[k, 0], ry = Starts[k, 1], bx = Starts[k, 2], by = Starts[k, 3];
-            // Speen.End() places level 2's blocks where DecideLevel(3) does, lower down.
-            float low = k == 1 ? Starts[2, 1] : Math.Min(ry, by);
+            float low = Math.Min(ry, by);
             if (Math.Abs(ry - by) < 0.03f) Ground(level, rx - 1f, bx + 1f, low - 0.1f);
             else
             {

@@ -18,7 +18,11 @@ public class AudioManager : MonoBehaviour, IPointerDownHandler
     // Start is called before the first frame update
     void Start()
     {
-        ChangeColor();
+        // The retry button "重试" has no level digit to colour by.
+        if (gameObject.name != "重试")
+        {
+            ChangeColor();
+        }
 
     }
 

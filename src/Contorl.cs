@@ -271,7 +271,7 @@ public class Contorl : MonoBehaviour
         }
 
 
-        if (Input.GetKeyDown(KeyCode.W))
+        if (isred && Input.GetKeyDown(KeyCode.W))
         {
 
             FindObjectOfType<Speen>().CheckFKHorStat();

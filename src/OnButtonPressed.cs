@@ -71,7 +71,7 @@ public class OnButtonPressed : MonoBehaviour, IPointerDownHandler, IPointerUpHan
                         return;
                     }
                     Debug.Log(this.gameObject.name+"还在执行这个啊"+SquareSkill.number);
-                    FindObjectOfType<Contorl>().Zhuanhuan();
+                    Ared.GetComponent<Contorl>().Zhuanhuan();
 
                 }
 

@@ -1,6 +1,7 @@
 using DG.Tweening;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -458,8 +459,8 @@ public class Speen : MonoBehaviour
         }
         else if (2.0.Equals(num))
         {
-            pos = new Vector3(-1.516f, -0.167f, 0f);
-            vector = new Vector3(1.427f, -0.154f, 0f);
+            pos = new Vector3(-0.67f, -0.116f, 0f);
+            vector = new Vector3(1.3f, -0.116f, 0f);
             this.RedandBulePostion(pos, vector);
             Debug.Log("第er关");
         }
@@ -694,13 +695,13 @@ public class Speen : MonoBehaviour
             if (4f < inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z < 89.3f || 90.3f < inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z < 177f)
             {
                 Debug.Log(" Lan不行不符合");
-                this.XsRedHor = false;
+                this.XsLanHor = false;
                 Speen.LanHorStat = false;
             }
             if (2f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > -2f || 93.3f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > 86f || 183f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > 177f)
             {
                 Debug.Log(" Lan 行  符合");
-                this.XsRedHor = true;
+                this.XsLanHor = true;
                 Speen.LanHorStat = true;
                 return;
             }
@@ -711,13 +712,13 @@ public class Speen : MonoBehaviour
             if (-2f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > -89.3f || -92.3f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > -179.3f)
             {
                 Debug.Log("Lan  反向 不行不符合");
-                this.XsRedHor = false;
+                this.XsLanHor = false;
                 Speen.LanHorStat = false;
             }
             if (-182f < inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z < -177f || -93.3f < inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z < -86f || 4f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > -4f)
             {
                 Debug.Log("Lan 反向 行符合");
-                this.XsRedHor = true;
+                this.XsLanHor = true;
                 Speen.LanHorStat = true;
             }
         }
@@ -743,10 +744,10 @@ public class Speen : MonoBehaviour
         {
             ','
         });
-        // float.Parse follows the current culture's number format.
-        return new Vector3(float.Parse(array[0])
-, float.Parse(array[1])
-, float.Parse(array[2])
+        // The text uses the invariant number format, whatever the current culture.
+        return new Vector3(float.Parse(array[0], CultureInfo.InvariantCulture)
+, float.Parse(array[1], CultureInfo.InvariantCulture)
+, float.Parse(array[2], CultureInfo.InvariantCulture)
 );
     }
 

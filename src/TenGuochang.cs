@@ -34,14 +34,12 @@ public class TenGuochang : MonoBehaviour
         {
             if (dir)
             {
-                // The offset comes from world x but is applied as local x, so it only stays a 0.03
-                // jiggle while those match.
-                gameObject.transform.DOLocalMoveX(gameObject.transform.position.x + 0.03f, 0.01f);
+                gameObject.transform.DOLocalMoveX(gameObject.transform.localPosition.x + 0.03f, 0.01f);
                 dir = false;
             }
             else
             {
-                gameObject.transform.DOLocalMoveX(gameObject.transform.position.x - 0.03f, 0.01f);
+                gameObject.transform.DOLocalMoveX(gameObject.transform.localPosition.x - 0.03f, 0.01f);
                 dir = true;
             }
             yield return new WaitForSeconds(0.03f);

@@ -249,8 +249,7 @@ public class TenBox : MonoBehaviour
     }
 
     /// <summary>
-    /// Jitters the box by 0.03 on the x axis every 0.03 seconds until stopped. It reads the world x
-    /// but moves in local space, so the two only match when the parent sits at the origin.
+    /// Jitters the box by 0.03 on the local x axis every 0.03 seconds until stopped.
     /// </summary>
     private IEnumerator Shock()
     {
@@ -258,12 +257,12 @@ public class TenBox : MonoBehaviour
         {
             if (dir == true)
             {
-                gameObject.transform.DOLocalMoveX(gameObject.transform.position.x + 0.03f, 0.01f);
+                gameObject.transform.DOLocalMoveX(gameObject.transform.localPosition.x + 0.03f, 0.01f);
                 dir = false;
             }
             else
             {
-                gameObject.transform.DOLocalMoveX(gameObject.transform.position.x - 0.03f, 0.01f);
+                gameObject.transform.DOLocalMoveX(gameObject.transform.localPosition.x - 0.03f, 0.01f);
                 dir = true;
             }
 

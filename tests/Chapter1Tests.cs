@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -131,8 +132,7 @@ public class Chapter1Tests : SceneTest
 
         Assert.Equal(-6f, s.map.transform.position.x, 3);
         Assert.Equal(2f, s.speen.querylevel());
-        // Speen.End() places level 2's blocks where DecideLevel(3) does.
-        AtStart(3);
+        AtStart(2);
         BarAt(2);
         Assert.False(Contorl.isPass);
         Assert.False(OnButtonPressed.isPass);
@@ -251,6 +251,32 @@ public class Chapter1Tests : SceneTest
         Check(-45f, 90f, false, true);
         Check(-90f, 180f, true, true);
         Check(2f, -120f, true, false);
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Check(-90f, 180f, true, true); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void Job5Rules_TheRedBlockRunsTheSwapWhicheverControllerComesFirst()
+    {
+        Open();
+        s.redCtrl.enabled = false; // the blue block's Update and FindObjectOfType come first
+        UnityHost.SetKey(KeyCode.W, true);
+        UnityHost.Frame();
+        UnityHost.SetKey(KeyCode.W, false);
+        Assert.False(Contorl.isW);
+
+        Down(s.left);
+        Down(s.right);
+        UnityHost.Frame();
+        Up(s.left);
+        Up(s.right);
+        Run(4.5f);
+        Assert.Equal(1.18f, s.red.transform.position.x, 3);
+        Assert.Equal(-1.23f, s.blue.transform.position.x, 3);
+        Assert.False(Contorl.isW);
         Assert.Empty(errors);
     }
 
@@ -308,8 +334,7 @@ public class Chapter1Tests : SceneTest
         Run(3f);
         AtStart(1);
         Assert.Equal(0f, s.map.transform.position.x, 3);
-        // The retry button's own Start reads a level digit from its name "重试" and throws.
-        Assert.StartsWith("FormatException", Assert.Single(errors));
+        Assert.Empty(errors);
     }
 
     [Fact]
@@ -342,6 +367,20 @@ public class Chapter1Tests : SceneTest
 
         Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(4, s.cygf.rowint);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void Job7Rules_TheShakesJiggleInPlaceUnderAParentOffset()
+    {
+        Open();
+        var tile = Make("Tile", typeof(BoxCollider2D)).AddComponent<TenGuochang>();
+        tile.transform.SetParent(s.tenth.transform, false);
+        tile.TenStart = true;
+        s.tenBox.ZhongAnim();
+        Run(2f);
+        Assert.Equal(0.003f, s.tenBox.transform.localPosition.x, 1);
+        Assert.Equal(0f, tile.transform.localPosition.x, 1);
         Assert.Empty(errors);
     }
 
