@@ -49,10 +49,10 @@ public class NowEnd : MonoBehaviour
                 NowDoSanjiao = true;
                 if(NowHuifu == true)
                 {
-                    // Nothing in this branch clears the gap or NowHuifu, so every frame spent past
-                    // 4.8 queues another message fade and another reset.
                     if(tempFloat >=4.8f)
                     {
+                        // Disarmed here so the ending runs once, not on every frame past 4.8.
+                        NowHuifu = false;
                         // The pieces are parked only once the message has fully faded in, and they
                         // are put back on either side of the centre.
                         end.DOFade(1, 2).OnComplete(()=>{
@@ -65,8 +65,8 @@ public class NowEnd : MonoBehaviour
                                 {
                                     B.GetComponent<Rigidbody2D>().gravityScale = 0;
                                 }
-                                A.transform.DOMove(new Vector3(-1,0,0),1f);
-                                B.transform.DOMove(new Vector3(1,0,0),1f);
+                                A.transform.DOMove(new Vector3(1,0,0),1f);
+                                B.transform.DOMove(new Vector3(-1,0,0),1f);
                                 Sanjiao.transform.DOScale(new Vector3(0.4f,0.4f,0.4f),0.5f);
                                 viewCont.Doend();
                          });                        

@@ -402,7 +402,7 @@ public class ViewContorl : MonoBehaviour
                                     gameMangerNo2.EndJc1();
                                     gameMangerNo2.EndJc2();
                                 }
-                                if (gameMangerNo2.NowLevle == 5)
+                                if (gameMangerNo2.NowLevle == 4)
                                 {
                                     DoLevel4Restar();
                                 }
@@ -443,7 +443,7 @@ public class ViewContorl : MonoBehaviour
                         CandoMove = true;
                         CandoChange = true;
                         Camera.main.DOOrthoSize(1.1f, 0.8f);
-                        // The hint and prop resets here are keyed one level higher than in the
+                        // The hints here are keyed one level higher than in the
                         // pass path: for example, hint 1 appears at level 1 here but at level 0
                         // there.
                         if (gameMangerNo2.NowLevle == 1)

@@ -35,9 +35,9 @@ public class YuanjiaoButton : MonoBehaviour
             // With isTrigger off, the collider blocks the player and boxes instead of only
             // reporting overlaps.
             Level5.GetComponent<BoxCollider2D>().isTrigger = false;
-            level5_2.GetComponent<SpriteRenderer>().color = new Color(level5_2.GetComponent<SpriteRenderer>().color.r, Level5.GetComponent<SpriteRenderer>().color.g, Level5.GetComponent<SpriteRenderer>().color.b, 255);
+            level5_2.GetComponent<SpriteRenderer>().color = new Color(level5_2.GetComponent<SpriteRenderer>().color.r, level5_2.GetComponent<SpriteRenderer>().color.g, level5_2.GetComponent<SpriteRenderer>().color.b, 255);
             level5_2.GetComponent<BoxCollider2D>().isTrigger = false;
-            level5_3.GetComponent<SpriteRenderer>().color = new Color(level5_2.GetComponent<SpriteRenderer>().color.r, Level5.GetComponent<SpriteRenderer>().color.g, Level5.GetComponent<SpriteRenderer>().color.b, 255);
+            level5_3.GetComponent<SpriteRenderer>().color = new Color(level5_3.GetComponent<SpriteRenderer>().color.r, level5_3.GetComponent<SpriteRenderer>().color.g, level5_3.GetComponent<SpriteRenderer>().color.b, 255);
             level5_3.GetComponent<BoxCollider2D>().isTrigger = false;
         }
     }
@@ -54,9 +54,9 @@ public class YuanjiaoButton : MonoBehaviour
             // pass through.
             Level5.GetComponent<SpriteRenderer>().color = new Color(Level5.GetComponent<SpriteRenderer>().color.r, Level5.GetComponent<SpriteRenderer>().color.g, Level5.GetComponent<SpriteRenderer>().color.b, 0.3f);
             Level5.GetComponent<BoxCollider2D>().isTrigger = true;
-            level5_2.GetComponent<SpriteRenderer>().color = new Color(level5_2.GetComponent<SpriteRenderer>().color.r, Level5.GetComponent<SpriteRenderer>().color.g, Level5.GetComponent<SpriteRenderer>().color.b, 0.3f);
+            level5_2.GetComponent<SpriteRenderer>().color = new Color(level5_2.GetComponent<SpriteRenderer>().color.r, level5_2.GetComponent<SpriteRenderer>().color.g, level5_2.GetComponent<SpriteRenderer>().color.b, 0.3f);
             level5_2.GetComponent<BoxCollider2D>().isTrigger =true ;
-            level5_3.GetComponent<SpriteRenderer>().color = new Color(level5_2.GetComponent<SpriteRenderer>().color.r, Level5.GetComponent<SpriteRenderer>().color.g, Level5.GetComponent<SpriteRenderer>().color.b, 0.3f);
+            level5_3.GetComponent<SpriteRenderer>().color = new Color(level5_3.GetComponent<SpriteRenderer>().color.r, level5_3.GetComponent<SpriteRenderer>().color.g, level5_3.GetComponent<SpriteRenderer>().color.b, 0.3f);
             level5_3.GetComponent<BoxCollider2D>().isTrigger = true;
         }
     }

@@ -86,12 +86,16 @@ void Start()
         }
     }
     /// <summary>
-    /// Shows the piece again at its start spot and removes any box it spawned.
+    /// Stops the piece's sequence, shows it again at its start spot, turn and size, and removes
+    /// any box it spawned.
     /// </summary>
     public void Restart()
     {
+        transform.DOKill();
        gameObject.SetActive(true);
         transform.position = new Vector3(-1.311f, -0.601f, 0);
+        transform.rotation = Quaternion.identity;
+        transform.localScale = new Vector3(0.16f, 0.16f, 0.16f);
         if (game!=null)
         {
             Destroy(game);

@@ -111,6 +111,15 @@ public class Chapter2RuleTests : Chapter2Test
         Run(3f);
         Assert.True(outline.gameObject.activeSelf);
         Assert.Equal(-0.601f, outline.transform.position.y, 3);
+        Assert.Equal(0f, outline.transform.eulerAngles.z, 2);
+        Assert.Null(GameObject.Find("XuxianBox(Clone)"));
+
+        Place(yellow, -1.35f, -0.6f);
+        Run(1f);
+        Place(green, 1, -1.2f);
+        Run(6f);
+        Assert.True(outline.gameObject.activeSelf);
+        Assert.Equal(-0.601f, outline.transform.position.y, 3);
         Assert.Null(GameObject.Find("XuxianBox(Clone)"));
         Assert.Empty(errors);
     }

@@ -225,4 +225,20 @@ public class Chapter2Tests : Chapter2Test
         Assert.Equal(5, SceneManager.GetActiveScene().buildIndex);
         Assert.Empty(errors);
     }
+
+    [Fact] // job 15, the gap ending
+    public void Level9GapOf4Point8EndsTheChapterOnce()
+    {
+        Play(9);
+        Press(right);
+        Run(0.9f);
+        Release(right);
+        Run(5.5f);
+        Place(yellow, 2.4f, 0);
+        Place(green, -2.4f, 0);
+        Run(5.5f);
+        Assert.Equal(0f, endText.color.a);
+        Assert.True(levelAll.activeSelf);
+        Assert.Empty(errors);
+    }
 }

@@ -50,6 +50,14 @@ namespace DG.Tweening
             instance.tweens.Add(t);
         }
 
+        // A killed tween loses its target, so Update drops it without completing it.
+        internal static int Kill(UnityEngine.Object target)
+        {
+            int n = 0;
+            if (instance) foreach (Tween t in instance.tweens) if (t.target == target) { t.target = null; n++; }
+            return n;
+        }
+
         void Update()
         {
             foreach (Tween t in tweens.ToList())
@@ -170,6 +178,8 @@ namespace DG.Tweening
             Make(r, duration, () => r.color, v => r.color = v, s => new Color(s.r, s.g, s.b, endValue), C);
         public static Tweener DOColor(this SpriteRenderer r, Color endValue, float duration) =>
             Make(r, duration, () => r.color, v => r.color = v, _ => endValue, C);
+
+        public static int DOKill(this Component target, bool complete = false) => TweenDriver.Kill(target);
 
         public static Tweener DOText(this Text text, string endValue, float duration) =>
             Make(text, duration, () => 0f, v => text.text = endValue.Substring(0, (int)(endValue.Length * v)), _ => 1f, F);
