@@ -443,9 +443,8 @@ public class ViewContorl : MonoBehaviour
                         CandoMove = true;
                         CandoChange = true;
                         Camera.main.DOOrthoSize(1.1f, 0.8f);
-                        // The hints here are keyed one level higher than in the
-                        // pass path: for example, hint 1 appears at level 1 here but at level 0
-                        // there.
+                        // The hints here are keyed one level higher than in the pass path: for
+                        // example, hint 1 appears at level 1 here but at level 0 there.
                         if (gameMangerNo2.NowLevle == 1)
                         {
                             gameMangerNo2.ShowJcText1();
