@@ -44,7 +44,7 @@ public class GameMangerNo2 : MonoBehaviour
             Ared.transform.position += new Vector3(1, 0, 0) * Time.deltaTime;
             Bbuld.transform.position += new Vector3(1, 0, 0) * Time.deltaTime;
         }
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space) && ViewContorl.CandoChange)
         {
             // Space also triggers the level 4 and level 8 handlers every time, whatever level is
             // current.
@@ -54,25 +54,25 @@ public class GameMangerNo2 : MonoBehaviour
         }
 
         // Level 5 uses a lower floor of -1 instead of -1.5; leaving the box on any side ends the
-        // run as a loss.
+        // run as a loss, once until DoEnd's return finishes.
         if (NowLevle == 5)
         {
-            if (Ared.transform.position.x > 16.7f || Ared.transform.position.x <= -16 || Ared.transform.position.y  <= -1|| Ared.transform.position.y >= 1.74 )
+            if (!viewContorl.NowEnd && (Ared.transform.position.x > 16.7f || Ared.transform.position.x <= -16 || Ared.transform.position.y  <= -1|| Ared.transform.position.y >= 1.74 ))
             {
                 viewContorl.DoEnd(true);
             }
-            if (Bbuld.transform.position.x > 16.7f || Bbuld.transform.position.x <= -16 || Bbuld.transform.position.y <= -1 || Bbuld.transform.position.y >= 1.74)
+            if (!viewContorl.NowEnd && (Bbuld.transform.position.x > 16.7f || Bbuld.transform.position.x <= -16 || Bbuld.transform.position.y <= -1 || Bbuld.transform.position.y >= 1.74))
             {
                 viewContorl.DoEnd(true);
             }
         }
         else
         {
-            if (Ared.transform.position.x > 16.7f || Ared.transform.position.x <= -16 || Ared.transform.position.y <= -1.5 || Ared.transform.position.y >= 1.74)
+            if (!viewContorl.NowEnd && (Ared.transform.position.x > 16.7f || Ared.transform.position.x <= -16 || Ared.transform.position.y <= -1.5 || Ared.transform.position.y >= 1.74))
             {
                 viewContorl.DoEnd(true);
             }
-            if (Bbuld.transform.position.x > 16.7f || Bbuld.transform.position.x <= -16 || Bbuld.transform.position.y <= -1.5 || Bbuld.transform.position.y >= 1.74)
+            if (!viewContorl.NowEnd && (Bbuld.transform.position.x > 16.7f || Bbuld.transform.position.x <= -16 || Bbuld.transform.position.y <= -1.5 || Bbuld.transform.position.y >= 1.74))
             {
                 viewContorl.DoEnd(true);
             }

@@ -107,7 +107,7 @@ public class JC_OnbuttonP :  MonoBehaviour, IPointerDownHandler, IPointerUpHandl
                 {
 
                     Debug.Log(name + "还在执行这个啊"+SquareSkill.number);
-                    FindObjectOfType<JC_Control>().Zhuanhuan();
+                    Ared.GetComponent<JC_Control>().Zhuanhuan();
 
                 }
 

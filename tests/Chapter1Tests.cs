@@ -185,6 +185,11 @@ public class Chapter1Tests : SceneTest
     public void Job5_BothButtonsSwapTheBlocksAndUseACount()
     {
         Open();
+        s.redCtrl.enabled = false; // the blue block's Update and FindObjectOfType come first
+        UnityHost.SetKey(KeyCode.W, true);
+        UnityHost.Frame();
+        UnityHost.SetKey(KeyCode.W, false);
+        Assert.False(Contorl.isW);
 
         Down(s.left);
         Down(s.right);
@@ -255,28 +260,6 @@ public class Chapter1Tests : SceneTest
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try { Check(-90f, 180f, true, true); }
         finally { CultureInfo.CurrentCulture = culture; }
-        Assert.Empty(errors);
-    }
-
-    [Fact]
-    public void Job5Rules_TheRedBlockRunsTheSwapWhicheverControllerComesFirst()
-    {
-        Open();
-        s.redCtrl.enabled = false; // the blue block's Update and FindObjectOfType come first
-        UnityHost.SetKey(KeyCode.W, true);
-        UnityHost.Frame();
-        UnityHost.SetKey(KeyCode.W, false);
-        Assert.False(Contorl.isW);
-
-        Down(s.left);
-        Down(s.right);
-        UnityHost.Frame();
-        Up(s.left);
-        Up(s.right);
-        Run(4.5f);
-        Assert.Equal(1.18f, s.red.transform.position.x, 3);
-        Assert.Equal(-1.23f, s.blue.transform.position.x, 3);
-        Assert.False(Contorl.isW);
         Assert.Empty(errors);
     }
 

@@ -13,6 +13,9 @@ public class Chapter2RuleTests : Chapter2Test
             UnityHost.Frame();
             UnityHost.SetKey(KeyCode.Space, false);
             Assert.False(view.CandoMove || view.CandoChange);
+            // A second Space during the switch waits for it.
+            UnityHost.SetKey(KeyCode.Space, true);
+            UnityHost.SetKey(KeyCode.Space, false);
             Run(2.6f);
             Assert.Equal(mode, view.statics);
             Assert.Equal(a, Gravity(yellow));

@@ -72,12 +72,13 @@ public class Chapter2Tests : Chapter2Test
         Assert.True(view.CandoMove && view.CandoChange);
         Assert.Equal(1, Gravity(green));
 
-        Place(green, 1, -1.6f);
+        Place(green, 30, 0);
         Run(3f);
 
         Assert.Equal(MapY(2), map.transform.position.y, 3);
         Assert.Equal("fail", music.audioSource1.clip.name);
         Assert.Equal(new Vector3(1, 0, 0), green.transform.position);
+        Assert.Equal(180f, green.transform.eulerAngles.z, 2);
         Assert.Equal(1, Gravity(green));
         Assert.True(view.CandoMove && view.CandoChange);
         Assert.Empty(errors);
@@ -208,7 +209,7 @@ public class Chapter2Tests : Chapter2Test
     public void Level9BoxesMeetShatterTheTriangleAndItsRestoreEndsTheChapter()
     {
         Play(9);
-        save.save(10);
+        save.save(9);
         Press(right);
         Run(0.9f);
         Release(right);

@@ -205,6 +205,7 @@ public class TutorialTests : SceneTest
         Assert.False(blue.GetComponent<BoxCollider2D>().isTrigger || JC_Control.isW);
         Assert.True(left.activeSelf && right.activeSelf);
 
+        red.GetComponent<JC_Control>().enabled = false; // the blue controller is found first
         left.GetComponent<JC_OnbuttonP>().OnPointerDown(P);
         right.GetComponent<JC_OnbuttonP>().OnPointerDown(P);
         Run(4.5f);
