@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Chapter 1 (scene "Charep1", built by example/Charep1Scene.cs): jobs 1-8.</summary>
+/// <summary>Chapter 1 (scene "Charep1", built by example/Charep1Scene.cs).</summary>
 public class Chapter1Tests : SceneTest
 {
     Charep1Scene.Parts s;
@@ -64,7 +64,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job1_ResumeMovesTheMapToTheSavedLevelAndPlacesTheBlocks()
+    public void ResumeMovesTheMapToTheSavedLevelAndPlacesTheBlocks()
     {
         Open(3);
 
@@ -80,7 +80,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job2_HoldingLeftMovesTheBlocksApartAtOneUnitASecond()
+    public void HoldingLeftMovesTheBlocksApartAtOneUnitASecond()
     {
         Open();
 
@@ -92,7 +92,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job2Rules_WallsStopABlockTheKeysMirrorAndLocksHoldEverything()
+    public void WallsStopABlockTheKeysMirrorAndLocksHoldEverything()
     {
         Open();
         var wall = new GameObject("Wall", typeof(BoxCollider2D)) { layer = Charep1Scene.GroundLayer };
@@ -120,7 +120,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job3_BlocksTouchingPassTheLevel()
+    public void BlocksTouchingPassTheLevel()
     {
         Open();
 
@@ -142,7 +142,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job4_AFallShowsTheFailureAndRestartsTheLevelInPlace()
+    public void AFallShowsTheFailureAndRestartsTheLevelInPlace()
     {
         Open();
         Hold(s.right, 0.3f);
@@ -163,7 +163,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job4Rules_AFallOfBothBlocksIsHandledOnce()
+    public void AFallOfBothBlocksIsHandledOnce()
     {
         Open();
         Func<int> falls = Counter("死亡触发 -over"), overs = Counter("你在死亡的时候到底触发了啥-over");
@@ -182,7 +182,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job5_BothButtonsSwapTheBlocksAndUseACount()
+    public void BothButtonsSwapTheBlocksAndUseACount()
     {
         Open();
         s.redCtrl.enabled = false; // the blue block's Update and FindObjectOfType come first
@@ -209,7 +209,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job5Rules_OnceTheCountIsUsedUpTheSwapIsRefusedUntilTheLevelChanges()
+    public void OnceTheCountIsUsedUpTheSwapIsRefusedUntilTheLevelChanges()
     {
         Open();
         SquareSkill.number = -1;
@@ -240,7 +240,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job5Rules_CheckFKHorStatNeedsEachBlockFlat()
+    public void CheckFKHorStatNeedsEachBlockFlat()
     {
         Open();
         void Check(float red, float blue, bool redFlat, bool blueFlat)
@@ -264,7 +264,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job6_FromTheMenuATapOnAnUnlockedLevelJumpsThere()
+    public void FromTheMenuATapOnAnUnlockedLevelJumpsThere()
     {
         Open(10);
 
@@ -289,7 +289,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job6Rules_LockedLevelsAreGreyAndRefusedRetryAndGoinRestart()
+    public void LockedLevelsAreGreyAndRefusedRetryAndGoinRestart()
     {
         Open();
         Assert.Equal(new Color32(225, 255, 255, 255), (Color32)s.levels[0].GetComponent<SpriteRenderer>().color);
@@ -321,7 +321,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job7_TheTenthLevelFinaleMergesTheBlocksAndLeavesForSceneThree()
+    public void TheTenthLevelFinaleMergesTheBlocksAndLeavesForSceneThree()
     {
         Open(9);
         Add<Next>("Next");
@@ -354,7 +354,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job7Rules_TheShakesJiggleInPlaceUnderAParentOffset()
+    public void TheShakesJiggleInPlaceUnderAParentOffset()
     {
         Open();
         var tile = Make("Tile", typeof(BoxCollider2D)).AddComponent<TenGuochang>();
@@ -368,7 +368,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job7Rules_LeavingTheFinaleLoadsSceneFiveOnceChapterTwoIsComplete()
+    public void LeavingTheFinaleLoadsSceneFiveOnceChapterTwoIsComplete()
     {
         WriteSave(10, 10);
         Open();
@@ -383,7 +383,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job8_MusicStationCyclesTheBgmAndItsIcons()
+    public void MusicStationCyclesTheBgmAndItsIcons()
     {
         s = Charep1Scene.Build();
         MusicStation station = Add<MusicStation>("MusicStation", m =>
@@ -413,7 +413,7 @@ public class Chapter1Tests : SceneTest
     }
 
     [Fact]
-    public void Job8Rules_StopSilencesEffectsAndTheOtherPlayersLoopTheirMusic()
+    public void StopSilencesEffectsAndTheOtherPlayersLoopTheirMusic()
     {
         s = Charep1Scene.Build();
         MusicContol contol = Add<MusicContol>("MusicContol", m => { m.gameObject.AddComponent<AudioSource>(); m.BGM = Clip("game"); });
