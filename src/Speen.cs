@@ -445,33 +445,33 @@ public class Speen : MonoBehaviour
         // while RedandBulePostion tweens them. The caller turns this off once the map has arrived.
         this.Ared.GetComponent<BoxCollider2D>().isTrigger = true;
         this.Bbuld.GetComponent<BoxCollider2D>().isTrigger = true;
-        double num = this.level + 1.0;
+        double nextLevel = this.level + 1.0;
         Vector3 pos;
         Vector3 vector;
         // This is an exact double comparison. A map x that is not an exact multiple of 6 matches
         // no case and falls to the default positions in the last else.
-        if (1.0.Equals(num))
+        if (nextLevel == 1.0)
         {
             pos = new Vector3(-0.67f, -0.116f, 0f);
             vector = new Vector3(1.3f, -0.116f, 0f);
             this.RedandBulePostion(pos, vector);
             Debug.Log("第二关");
         }
-        else if (2.0.Equals(num))
+        else if (nextLevel == 2.0)
         {
             pos = new Vector3(-0.67f, -0.116f, 0f);
             vector = new Vector3(1.3f, -0.116f, 0f);
             this.RedandBulePostion(pos, vector);
             Debug.Log("第er关");
         }
-        else if (3.0.Equals(num))
+        else if (nextLevel == 3.0)
         {
             pos = new Vector3(-1.516f, -0.167f, 0f);
             vector = new Vector3(1.427f, -0.154f, 0f);
             this.RedandBulePostion(pos, vector);
             Debug.Log("第三关");
         }
-        else if (4.0.Equals(num))
+        else if (nextLevel == 4.0)
         {
             pos = new Vector3(-1.02f, -0.131f, 0f);
             vector = new Vector3(0.843f, -0.362f, 0f);
@@ -480,38 +480,38 @@ public class Speen : MonoBehaviour
             // already had.
             this.CameraMax = 1.16f;
         }
-        else if (5.0.Equals(num))
+        else if (nextLevel == 5.0)
         {
             pos = new Vector3(-0.749f, -0.781f, 0f);
             vector = new Vector3(0.745f, -0.769f, 0f);
             this.RedandBulePostion(pos, vector);
         }
-        else if (6.0.Equals(num))
+        else if (nextLevel == 6.0)
         {
             pos = new Vector3(-1.02f, -0.05f, 0f);
             vector = new Vector3(0.4f, 0.15f, 0f);
             this.RedandBulePostion(pos, vector);
         }
-        else if (7.0.Equals(num))
+        else if (nextLevel == 7.0)
         {
             pos = new Vector3(-1.005f, -0.473f, 0f);
             vector = new Vector3(1.32f, -0.51f, 0f);
             this.RedandBulePostion(pos, vector);
             this.CameraMax = 1.15f;
         }
-        else if (8.0.Equals(num))
+        else if (nextLevel == 8.0)
         {
             pos = new Vector3(-1.831f, 0.071f, 0f);
             vector = new Vector3(1.86f, 0.09f, 0f);
             this.RedandBulePostion(pos, vector);
         }
-        else if (9.0.Equals(num))
+        else if (nextLevel == 9.0)
         {
             pos = new Vector3(-0.875f, 0.832f, 0f);
             vector = new Vector3(0.766f, 0.858f, 0f);
             this.RedandBulePostion(pos, vector);
         }
-        else if (10.0.Equals(num))
+        else if (nextLevel == 10.0)
         {
             // Only one branch runs per call. If the object is absent, TenBox.isTenAnim is set.
             if (GameObject.Find("第十关") == null)
@@ -530,7 +530,7 @@ public class Speen : MonoBehaviour
             vector = new Vector3(0.2f, 0.204f, 0f);
             this.RedandBulePostion(pos, vector);
         }
-        else if (11.0.Equals(num))
+        else if (nextLevel == 11.0)
         {
             Debug.Log("再次碰撞了啊");
         }
