@@ -92,7 +92,7 @@ public class Speen : MonoBehaviour
             TenAnim.TenAnimEnd = false;
         }
         this.goin.SetActive(false);
-        this.level = (double)this.querylevel();
+        this.level = this.querylevel();
         Debug.Log("当前的level+" + this.level);
         // Resets the obstacle of the level being left. The matching component must exist in the
         // scene, or FindObjectOfType returns null and the call throws.
@@ -237,7 +237,7 @@ public class Speen : MonoBehaviour
                 this.Ared.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
                 // Gives the map x for a level. Level 1 sits at 0 and each level lies 6 units
                 // further left: level 3 gives -12, and level 0 (turned into 10 above) gives -54.
-                this.TransX = (float)level * -6f + 6f;
+                this.TransX = level * -6f + 6f;
                 Camera.main.DOOrthoSize(1.5f, 0.8f).OnComplete(delegate
                 {
                     this.Ared.GetComponent<BoxCollider2D>().isTrigger = true;
@@ -361,7 +361,7 @@ public class Speen : MonoBehaviour
                 this.Bbuld.gameObject.transform.DORotate(new Vector3(0f, 0f, 0f), 0.1f);
                 this.Bbuld.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
                 this.Ared.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
-                this.TransX = (float)level * -6f + 6f;
+                this.TransX = level * -6f + 6f;
                 this.map.transform.DOMove(new Vector3(this.TransX, 0.21f, 0f), 0.7f, false).OnComplete(delegate
                 {
                     this.Bbuld.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
@@ -440,7 +440,7 @@ public class Speen : MonoBehaviour
     {
         // Uses the same formula as querylevel. The blocks are then placed for level + 1, the level
         // being moved to.
-        this.level = (double)(Math.Abs(this.map.transform.position.x / 6f) + 1f);
+        this.level = Math.Abs(this.map.transform.position.x / 6f) + 1f;
         // Trigger colliders do not collide, which lets the blocks pass through level geometry
         // while RedandBulePostion tweens them. The caller turns this off once the map has arrived.
         this.Ared.GetComponent<BoxCollider2D>().isTrigger = true;
