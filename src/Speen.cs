@@ -158,7 +158,7 @@ public class Speen : MonoBehaviour
                         // Invoke finds the method by name, so renaming relieve breaks this call
                         // without a compile error. It runs 0.8 s later, once the 0.8 s zoom-out
                         // has finished.
-                        base.Invoke("relieve", 0.8f);
+                        Invoke("relieve", 0.8f);
                     });
                 });
                 // Runs once the zoom is scheduled, not when the map move ends, so isend is already
@@ -261,7 +261,7 @@ public class Speen : MonoBehaviour
                         Camera.main.DOOrthoSize(this.CameraMax, 0.6f);
                         UnityEngine.Object.FindObjectOfType<UIChange>().PlayState();
                         Contorl.isPass = false;
-                        base.Invoke("relieve", 0.8f);
+                        Invoke("relieve", 0.8f);
                         Speen.isend = false;
                         Debug.Log("这里是重试的代码");
                         return;
@@ -285,8 +285,8 @@ public class Speen : MonoBehaviour
                         UnityEngine.Object.FindObjectOfType<UIChange>().PlayState();
                         Contorl.isPass = false;
                         this.isOver = false;
-                        base.Invoke("relieve", 0.8f);
-                        base.Invoke("truechup", 0.8f);
+                        Invoke("relieve", 0.8f);
+                        Invoke("truechup", 0.8f);
                         Contorl.suo2 = false;
                         return;
                     }
@@ -309,7 +309,7 @@ public class Speen : MonoBehaviour
                         UnityEngine.Object.FindObjectOfType<UIChange>().PlayState();
                         this.isOver = false;
                         Contorl.isPass = false;
-                        base.Invoke("relieve", 0.8f);
+                        Invoke("relieve", 0.8f);
                         Contorl.suo2 = false;
                     });
                 });
@@ -388,7 +388,7 @@ public class Speen : MonoBehaviour
                         Camera.main.DOOrthoSize(this.CameraMax, 0.6f);
                         UnityEngine.Object.FindObjectOfType<UIChange>().PlayState();
                         this.isOver = false;
-                        base.Invoke("relieve", 0.8f);
+                        Invoke("relieve", 0.8f);
                         Contorl.suo2 = false;
                     }
                 });
@@ -523,7 +523,7 @@ public class Speen : MonoBehaviour
                 Debug.Log("不是执行这个吗");
                 // Invoke goes by name, so renaming yc breaks this call. It runs 2.5 s later,
                 // independent of the tween timings.
-                base.Invoke("yc", 2.5f);
+                Invoke("yc", 2.5f);
             }
             Debug.Log("第十关过场触发");
             pos = new Vector3(-0.2f, 0.196f, 0f);
