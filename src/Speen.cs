@@ -653,12 +653,12 @@ public class Speen : MonoBehaviour
     /// </summary>
     public void CheckFKHorStat()
     {
-        Vector3 inspectorRotationValueMethod = this.GetInspectorRotationValueMethod(this.Ared.transform);
-        Vector3 inspectorRotationValueMethod2 = this.GetInspectorRotationValueMethod(this.Bbuld.transform);
-        if (0f <= inspectorRotationValueMethod.z && inspectorRotationValueMethod.z <= 180f)
+        Vector3 redRotation = this.GetInspectorRotationValueMethod(this.Ared.transform);
+        Vector3 blueRotation = this.GetInspectorRotationValueMethod(this.Bbuld.transform);
+        if (0f <= redRotation.z && redRotation.z <= 180f)
         {
             Debug.Log("Red 正 90到180");
-            if (2f < inspectorRotationValueMethod.z && inspectorRotationValueMethod.z < 89.3f || 90.3f < inspectorRotationValueMethod.z && inspectorRotationValueMethod.z < 179.3f)
+            if (2f < redRotation.z && redRotation.z < 89.3f || 90.3f < redRotation.z && redRotation.z < 179.3f)
             {
                 Debug.Log(" REd不行不符合");
                 this.XsRedHor = false;
@@ -666,7 +666,7 @@ public class Speen : MonoBehaviour
             }
             // This runs after the fail check, so where both bands match, for example 88°, the
             // block counts as aligned.
-            if (2f > inspectorRotationValueMethod.z && inspectorRotationValueMethod.z > -2f || 93f > inspectorRotationValueMethod.z && inspectorRotationValueMethod.z > 87f || 183f > inspectorRotationValueMethod.z && inspectorRotationValueMethod.z > 177f)
+            if (2f > redRotation.z && redRotation.z > -2f || 93f > redRotation.z && redRotation.z > 87f || 183f > redRotation.z && redRotation.z > 177f)
             {
                 Debug.Log(" REd 行  符合");
                 this.XsRedHor = true;
@@ -676,29 +676,29 @@ public class Speen : MonoBehaviour
         else
         {
             Debug.Log("Red 反向 -90到-180");
-            if (-2f > inspectorRotationValueMethod.z && inspectorRotationValueMethod.z > -89.3f || -92.3f > inspectorRotationValueMethod.z && inspectorRotationValueMethod.z > -177f)
+            if (-2f > redRotation.z && redRotation.z > -89.3f || -92.3f > redRotation.z && redRotation.z > -177f)
             {
                 Debug.Log("REd  反向 不行不符合");
                 this.XsRedHor = false;
                 Speen.RedHorStat = false;
             }
-            if (-177f > inspectorRotationValueMethod.z && inspectorRotationValueMethod.z > -182f || -93.3f < inspectorRotationValueMethod.z && inspectorRotationValueMethod.z < -86f || 4f > inspectorRotationValueMethod.z && inspectorRotationValueMethod.z > -4f)
+            if (-177f > redRotation.z && redRotation.z > -182f || -93.3f < redRotation.z && redRotation.z < -86f || 4f > redRotation.z && redRotation.z > -4f)
             {
                 Debug.Log("REd  反向 行符合");
                 this.XsRedHor = true;
                 Speen.RedHorStat = true;
             }
         }
-        if (0f <= inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z <= 180f)
+        if (0f <= blueRotation.z && blueRotation.z <= 180f)
         {
             Debug.Log("LAn 正 90到180");
-            if (4f < inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z < 89.3f || 90.3f < inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z < 177f)
+            if (4f < blueRotation.z && blueRotation.z < 89.3f || 90.3f < blueRotation.z && blueRotation.z < 177f)
             {
                 Debug.Log(" Lan不行不符合");
                 this.XsLanHor = false;
                 Speen.LanHorStat = false;
             }
-            if (2f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > -2f || 93.3f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > 86f || 183f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > 177f)
+            if (2f > blueRotation.z && blueRotation.z > -2f || 93.3f > blueRotation.z && blueRotation.z > 86f || 183f > blueRotation.z && blueRotation.z > 177f)
             {
                 Debug.Log(" Lan 行  符合");
                 this.XsLanHor = true;
@@ -709,13 +709,13 @@ public class Speen : MonoBehaviour
         else
         {
             Debug.Log("Lan 反向 -90到-180");
-            if (-2f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > -89.3f || -92.3f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > -179.3f)
+            if (-2f > blueRotation.z && blueRotation.z > -89.3f || -92.3f > blueRotation.z && blueRotation.z > -179.3f)
             {
                 Debug.Log("Lan  反向 不行不符合");
                 this.XsLanHor = false;
                 Speen.LanHorStat = false;
             }
-            if (-182f < inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z < -177f || -93.3f < inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z < -86f || 4f > inspectorRotationValueMethod2.z && inspectorRotationValueMethod2.z > -4f)
+            if (-182f < blueRotation.z && blueRotation.z < -177f || -93.3f < blueRotation.z && blueRotation.z < -86f || 4f > blueRotation.z && blueRotation.z > -4f)
             {
                 Debug.Log("Lan 反向 行符合");
                 this.XsLanHor = true;
@@ -732,22 +732,22 @@ public class Speen : MonoBehaviour
     public Vector3 GetInspectorRotationValueMethod(Transform transform)
     {
         Type type = transform.GetType();
-        object value = type.GetProperty("rotationOrder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(transform, null);
+        object rotationOrder = type.GetProperty("rotationOrder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(transform, null);
         // The rotation comes back as text such as "(x, y, z)". The first character is dropped here
         // and the last one below before splitting on commas, so precision is limited to what
         // ToString prints.
         string text = type.GetMethod("GetLocalEulerAngles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(transform, new object[]
         {
-            value
+            rotationOrder
         }).ToString().Remove(0, 1);
-        string[] array = text.Remove(text.Length - 1, 1).Split(new char[]
+        string[] components = text.Remove(text.Length - 1, 1).Split(new char[]
         {
             ','
         });
         // The text uses the invariant number format, whatever the current culture.
-        return new Vector3(float.Parse(array[0], CultureInfo.InvariantCulture)
-, float.Parse(array[1], CultureInfo.InvariantCulture)
-, float.Parse(array[2], CultureInfo.InvariantCulture)
+        return new Vector3(float.Parse(components[0], CultureInfo.InvariantCulture)
+, float.Parse(components[1], CultureInfo.InvariantCulture)
+, float.Parse(components[2], CultureInfo.InvariantCulture)
 );
     }
 
