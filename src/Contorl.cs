@@ -63,23 +63,23 @@ public class Contorl : MonoBehaviour
     private void loadNowPass()
     {
         // A saved value of 0 or 10 shows chapter 10; values above 10 are capped at 10 before use.
-        int MPass3 = FindObjectOfType<Save>().ReadLoad1();
+        int savedLevel = FindObjectOfType<Save>().ReadLoad1();
 
-        if(MPass3 == 1)
+        if(savedLevel == 1)
         {
             FindObjectOfType<TenAnim>().TextDisAppear();
         }
 
-        if (MPass3 > 10)
+        if (savedLevel > 10)
         {
-            MPass3 = 10;
+            savedLevel = 10;
 
         }
-        else if (MPass3 == 2)
+        else if (savedLevel == 2)
         {
 
         }
-        else if (MPass3 == 10)
+        else if (savedLevel == 10)
         {
             FindObjectOfType<TenAnim>().Textreturn();
             Debug.Log("没有执行这个吗？");
@@ -92,20 +92,20 @@ public class Contorl : MonoBehaviour
             FindObjectOfType<TenAnim>().TextDisAppear();
         }
 
-        Debug.Log("读取关卡=" + MPass3);
+        Debug.Log("读取关卡=" + savedLevel);
 
 
-        if (MPass3 == 0)
+        if (savedLevel == 0)
         {
-            MPass3 = 10;
+            savedLevel = 10;
         }
 
         // Input stays locked here, but Start clears isPass right after this call returns.
         Speen.Nowmove = false;
         isPass = true;
         OnButtonPressed.isPass = true;
-        FindObjectOfType<Speen>().End2(MPass3);
-        FindObjectOfType<TopChoose>().TopChooseMove(MPass3);
+        FindObjectOfType<Speen>().End2(savedLevel);
+        FindObjectOfType<TopChoose>().TopChooseMove(savedLevel);
         FindObjectOfType<UIChange>().PlayState();
 
     }
@@ -210,8 +210,8 @@ public class Contorl : MonoBehaviour
     public void Over()
     {
         // Ends using the current level read from Speen, with the float cut to an int.
-        float SMPass2 = FindObjectOfType<Speen>().querylevel();
-        FindObjectOfType<Speen>().End((int)SMPass2);
+        float level = FindObjectOfType<Speen>().querylevel();
+        FindObjectOfType<Speen>().End((int)level);
     }
 
     
@@ -391,16 +391,16 @@ public class Contorl : MonoBehaviour
     public void SaveThisPass()
     {
         //数据都存储在这个里
-        int SMPass1 = (int)FindObjectOfType<Speen>().querylevel();
+        int currentLevel = (int)FindObjectOfType<Speen>().querylevel();
         //切换到当前关卡
-        int SMPass2 = FindObjectOfType<Save>().ReadLoad1();
+        int savedLevel = FindObjectOfType<Save>().ReadLoad1();
 
 
         // The save is written only when the current level is at least the stored value, so
         // progress never goes backwards.
-        if (SMPass1 >= SMPass2)
+        if (currentLevel >= savedLevel)
         {
-            FindObjectOfType<Save>().save(SMPass1);
+            FindObjectOfType<Save>().save(currentLevel);
 
             Debug.Log("储存关卡了");
         }
