@@ -56,20 +56,20 @@ public class AudioManager : MonoBehaviour, IPointerDownHandler
         // Only one digit is read, so a name ending in 0 means level 10; "Level10" gives 0 and is
         // mapped to 10 below.
         level = int.Parse(gameObject.name.Substring(gameObject.name.Length - 1));
-        int still = FindObjectOfType<Save>().ReadLoad1();
-        Debug.Log("bian 现在存档第几关了" + still + "第几关" + level);
+        int savedLevel = FindObjectOfType<Save>().ReadLoad1();
+        Debug.Log("bian 现在存档第几关了" + savedLevel + "第几关" + level);
         if (level == 0)
         {
             level = 10;
         }
         // Levels up to the saved value are bright with black text; higher ones are grey with white
         // text.
-        if (level <= still)
+        if (level <= savedLevel)
         {
             gameObject.transform.GetComponent<SpriteRenderer>().color = new Color32(225, 255, 255, 255);
             transform.Find("Canvas").transform.Find("Text").transform.GetComponent<Text>().color = new Color32(0, 0, 0, 255);
         }
-        else if (level > still)
+        else if (level > savedLevel)
         {
             gameObject.GetComponent<SpriteRenderer>().color = new Color32(96, 96, 96, 255);
             transform.Find("Canvas").transform.Find("Text").transform.GetComponent<Text>().color = new Color32(255, 255, 255, 255);
@@ -103,7 +103,7 @@ public class AudioManager : MonoBehaviour, IPointerDownHandler
 
 
 
-        int still = FindObjectOfType<Save>().ReadLoad1();
+        int savedLevel = FindObjectOfType<Save>().ReadLoad1();
         Debug.Log("点击关卡");
         // A name whose last character is not a digit makes int.Parse throw; the empty catch leaves
         // the tap doing nothing.
@@ -113,7 +113,7 @@ public class AudioManager : MonoBehaviour, IPointerDownHandler
             Debug.Log("点击的是第几关呢" + level);
             // A level counts as unlocked when it is at most the saved value, the same rule
             // ChangeColor uses (a 0 counts as 10).
-            if ((level == 0 ? 10 : level) < still + 1)
+            if ((level == 0 ? 10 : level) < savedLevel + 1)
             {
                 Debug.Log("包含，wsmbuzhix??已过关");
                 FindObjectOfType<MusicCtrl>().choosePass();
@@ -129,7 +129,7 @@ public class AudioManager : MonoBehaviour, IPointerDownHandler
                 FindObjectOfType<MusicCtrl>().choosePassNO();
                 Debug.Log("Save 你还没有解锁这一关呢");
             }
-            Debug.Log("继续啊" + level + "  " + still);
+            Debug.Log("继续啊" + level + "  " + savedLevel);
             // Level 1 hides only the first hint text; level 2 and 0 hide nothing; other levels
             // also hide the help panel.
             if (level == 1)
