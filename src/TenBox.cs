@@ -15,7 +15,7 @@ public class TenBox : MonoBehaviour
     public TenCtrl tenCtrl;
 
     /// <summary>
-    /// Static and set only here, never cleared in this code; Contorl checks it to skip its normal
+    /// Static; set here and by Speen, cleared by level and menu taps; Contorl checks it to skip its normal
     /// collision and unlock handling.
     /// </summary>
     public static bool isTenAnim;
