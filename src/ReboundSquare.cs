@@ -6,15 +6,15 @@ using DG.Tweening;
 public class ReboundSquare : MonoBehaviour
 {
     public Transform Mirror1;
-    Vector3 form;
-    GameObject zz;
+    Vector3 startPos;
+    GameObject mirror;
     bool isResetting = false;
     // Start is called before the first frame update
     void Start()
     {
         // Records Mirror1's position once, at Start; later moves to Mirror1 do not change the
         // reset target.
-        form = Mirror1.position;
+        startPos = Mirror1.position;
     }
 
     // Update is called once per frame
@@ -22,14 +22,14 @@ public class ReboundSquare : MonoBehaviour
     {
         if (isResetting == true)
         {
-            // Moves 0.02 units per frame. Reset ends only when the position exactly equals form,
+            // Moves 0.02 units per frame. Reset ends only when the position exactly equals startPos,
             // which MoveTowards reaches once it is within a step.
-            zz.transform.position = Vector3.MoveTowards(zz.gameObject.transform.position, form, 0.02f);
-            zz.transform.GetComponent<Rigidbody2D>().mass = 2;
-            if (zz.transform.position == form)
+            mirror.transform.position = Vector3.MoveTowards(mirror.gameObject.transform.position, startPos, 0.02f);
+            mirror.transform.GetComponent<Rigidbody2D>().mass = 2;
+            if (mirror.transform.position == startPos)
             {
                 isResetting = false;
-                zz.transform.GetComponent<Rigidbody2D>().mass = 2;
+                mirror.transform.GetComponent<Rigidbody2D>().mass = 2;
             }
         }
 
@@ -39,8 +39,8 @@ public class ReboundSquare : MonoBehaviour
         if (collision.collider.name.Contains("Mirror"))
         {
             Debug.Log("重置镜像");
-            // A new hit during a reset replaces zz, and the earlier object stops partway.
-            zz = collision.collider.gameObject;
+            // A new hit during a reset replaces mirror, and the earlier object stops partway.
+            mirror = collision.collider.gameObject;
             isResetting = true;
         }
     }
