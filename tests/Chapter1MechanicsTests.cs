@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 9: chapter 1's mechanics, each started by a block's contact, a ray or a timer.</summary>
+/// <summary>Chapter 1's mechanics, each started by a block's contact, a ray or a timer.</summary>
 public class Chapter1MechanicsTests : SceneTest
 {
     // A block as the scene has it: tagged "Box", Rigidbody2D and BoxCollider2D, 0.2 units wide.
