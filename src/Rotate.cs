@@ -48,10 +48,10 @@ public class Rotate : MonoBehaviour
         object value = m_methodInfo_GetLocalEulerAngles.Invoke(transform, new object[] { m_OldRotationOrder });
         // Strips the first and last characters from text like "(0.0, 0.0, 45.0)" and splits on
         // commas, so precision is limited to that text.
-        string[] temp = value.ToString().Remove(0, 1).Remove(value.ToString().Length - 2, 1).Split(',');
+        string[] angles = value.ToString().Remove(0, 1).Remove(value.ToString().Length - 2, 1).Split(',');
 
 
-        return new Vector3(float.Parse(temp[0], CultureInfo.InvariantCulture), float.Parse(temp[1], CultureInfo.InvariantCulture),
-            float.Parse(temp[2], CultureInfo.InvariantCulture));
+        return new Vector3(float.Parse(angles[0], CultureInfo.InvariantCulture), float.Parse(angles[1], CultureInfo.InvariantCulture),
+            float.Parse(angles[2], CultureInfo.InvariantCulture));
     }
 }
