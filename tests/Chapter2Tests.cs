@@ -4,7 +4,7 @@ using Xunit;
 
 public class Chapter2Tests : Chapter2Test
 {
-    [Fact] // job 10
+    [Fact]
     public void GoNowZoomsInAndStartsTheLevelTheMapHeightGives()
     {
         Build(1);
@@ -26,7 +26,7 @@ public class Chapter2Tests : Chapter2Test
         Assert.Empty(errors);
     }
 
-    [Fact] // job 11
+    [Fact]
     public void ButtonsSlideTheBoxesTheirRaysAllowAndBothSwitchTheMode()
     {
         Play(1);
@@ -57,7 +57,7 @@ public class Chapter2Tests : Chapter2Test
         Assert.Empty(errors);
     }
 
-    [Fact] // job 12
+    [Fact]
     public void TouchingBoxesPassToTheNextLevelAndLeavingTheBoundsRestartsIt()
     {
         Play(1);
@@ -84,7 +84,7 @@ public class Chapter2Tests : Chapter2Test
         Assert.Empty(errors);
     }
 
-    [Fact] // job 13
+    [Fact]
     public void PauseShowsTheOpenLevelsAndResumeRestartsTheLevel()
     {
         StoreProgress2(4);
@@ -108,7 +108,7 @@ public class Chapter2Tests : Chapter2Test
         Assert.Empty(errors);
     }
 
-    [Fact] // job 14, level 4
+    [Fact] // level 4
     public void Level4ModeSwitchTurnsAndSwapsThePropsAndTheBoxRidesOne()
     {
         Play(4);
@@ -133,7 +133,7 @@ public class Chapter2Tests : Chapter2Test
         Assert.Empty(errors);
     }
 
-    [Fact] // job 14, level 5
+    [Fact] // level 5
     public void Level5OutlinePieceTurnsIntoABoxThatLeavesWithTheLevel()
     {
         Play(5);
@@ -154,7 +154,7 @@ public class Chapter2Tests : Chapter2Test
         Assert.Empty(errors);
     }
 
-    [Fact] // job 14, level 6
+    [Fact] // level 6
     public void Level6SwitchPressedByABoxSwapsWhichPlatformsAreSolid()
     {
         Play(6);
@@ -165,7 +165,7 @@ public class Chapter2Tests : Chapter2Test
         Assert.Empty(errors);
     }
 
-    [Fact] // job 14, level 7
+    [Fact] // level 7
     public void Level7SwitchMakesBothPlatformsPassableWhilePressed()
     {
         Play(7);
@@ -189,7 +189,7 @@ public class Chapter2Tests : Chapter2Test
         Assert.Empty(errors);
     }
 
-    [Fact] // job 14, level 8
+    [Fact] // level 8
     public void Level8ModeSwitchTurnsAndShrinksTheBoxAndARestartRestoresItsSize()
     {
         Play(8);
@@ -205,7 +205,7 @@ public class Chapter2Tests : Chapter2Test
         Assert.Empty(errors);
     }
 
-    [Fact] // job 15
+    [Fact]
     public void Level9BoxesMeetShatterTheTriangleAndItsRestoreEndsTheChapter()
     {
         Play(9);
@@ -227,7 +227,7 @@ public class Chapter2Tests : Chapter2Test
         Assert.Empty(errors);
     }
 
-    [Fact] // job 15, the gap ending
+    [Fact] // the gap ending
     public void Level9GapOf4Point8EndsTheChapterOnce()
     {
         Play(9);
