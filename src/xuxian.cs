@@ -12,7 +12,7 @@ public class xuxian : MonoBehaviour
     public GameObject Bboxs;
     public GameObject XuxianBox;
     public ViewContorl viewContorl;
-    GameObject game;
+    GameObject spawnedBox;
     public bool cando = true;
     // Start is called before the first frame update
 void Start()
@@ -55,12 +55,12 @@ void Start()
                                     transform.DOMove(new Vector3(Bboxs.transform.position.x, 1.18f, 0), 1f).OnComplete(() =>
                                     {
                                         transform.DORotate(new Vector3(0, 0, 90), 1f);
-                                        game = Instantiate(XuxianBox, new Vector3(transform.position.x, 1.18f, 0), Quaternion.identity);
-                                        game.transform.DOScale(new Vector3(0.2f, 0.2f, 0.2f), 0.5f).OnComplete(() =>
+                                        spawnedBox = Instantiate(XuxianBox, new Vector3(transform.position.x, 1.18f, 0), Quaternion.identity);
+                                        spawnedBox.transform.DOScale(new Vector3(0.2f, 0.2f, 0.2f), 0.5f).OnComplete(() =>
                                         {
                                             // Gravity is turned on only after the grow tween, so
                                             // the box falls at full size.
-                                            game.GetComponent<Rigidbody2D>().gravityScale = 1;
+                                            spawnedBox.GetComponent<Rigidbody2D>().gravityScale = 1;
                                             viewContorl.CandoMove=true;
                                             gameObject.SetActive(false);
                                         });
@@ -96,9 +96,9 @@ void Start()
         transform.position = new Vector3(-1.311f, -0.601f, 0);
         transform.rotation = Quaternion.identity;
         transform.localScale = new Vector3(0.16f, 0.16f, 0.16f);
-        if (game!=null)
+        if (spawnedBox!=null)
         {
-            Destroy(game);
+            Destroy(spawnedBox);
         }
     }
 
