@@ -42,14 +42,14 @@ public class NowEnd : MonoBehaviour
             {
                 // Positive when A is right of B. A gap of 2 keeps the size at 1.1, and a gap of
                 // 4.8 gives 1.1 + 2.8/10 = 1.38.
-                var tempFloat = A.transform.position.x - B.transform.position.x;
+                var gap = A.transform.position.x - B.transform.position.x;
                 // Starts a new one-second zoom tween every frame while play is allowed, so the
                 // size keeps easing toward the current gap.
-                Camera.main.DOOrthoSize(1.1f + (tempFloat - 2) /10,1f);
+                Camera.main.DOOrthoSize(1.1f + (gap - 2) /10,1f);
                 NowDoSanjiao = true;
                 if(NowHuifu == true)
                 {
-                    if(tempFloat >=4.8f)
+                    if(gap >=4.8f)
                     {
                         // Disarmed here so the ending runs once, not on every frame past 4.8.
                         NowHuifu = false;
