@@ -635,9 +635,9 @@ public class ViewContorl : MonoBehaviour
     {
         level8box.transform.DOScale(new Vector3(0.9083357f, 0.9083357f, 0.9083357f), 0);
     }
-    IEnumerator waitTime(float x)
+    IEnumerator waitTime(float seconds)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(seconds);
     }
     /// <summary>
     /// A restart path that plays the fail clip from this object's AudioSource instead of MusicCtrl
