@@ -9,7 +9,7 @@ public class GameMangerNo2 : MonoBehaviour
 {
     public ViewContorl ViewContorl;
     /// <summary>
-    /// Static flags set by CreatOnbutton; both true means both screen sides are held.
+    /// Static flags set by the screen buttons; both true means both screen sides are held.
     /// </summary>
     public static bool nowleft;
     public static bool nowright;
@@ -53,7 +53,7 @@ public class GameMangerNo2 : MonoBehaviour
             ViewContorl.DoLevel8No();
         }
 
-        // Level 5 uses a lower floor of -1 instead of -1.5; leaving the box on any side ends the
+        // Level 5 uses a higher floor of -1 instead of -1.5; leaving the box on any side ends the
         // run as a loss, once until DoEnd's return finishes.
         if (NowLevle == 5)
         {
