@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 using static System.FormattableString;
 
-/// <summary>The map workshop (scene 4), jobs 16-22: menu, map file, painting grid, try and leave.</summary>
+/// <summary>The map workshop (scene 4): menu, map file, painting grid, try and leave.</summary>
 public class WorkshopTests : SceneTest
 {
     MenuManger menu;
