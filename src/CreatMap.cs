@@ -262,7 +262,7 @@ public class CreatMap : MonoBehaviour
     }
 
 
-    public List<BoxPos> LoadMap(string fiename) {
+    public List<BoxPos> LoadMap(string filename) {
         FileStream file = null;
         BinaryFormatter binaryFormatter = new BinaryFormatter();
         // Only System.String may be bound while reading, since the file is expected to hold a
@@ -270,13 +270,13 @@ public class CreatMap : MonoBehaviour
         binaryFormatter.Binder = new StringOnlyBinder();
 
         // 判断文件是否已经存在
-        if (System.IO.File.Exists(Application.persistentDataPath + "/CreatMap_Data/" + fiename + ".json"))
+        if (System.IO.File.Exists(Application.persistentDataPath + "/CreatMap_Data/" + filename + ".json"))
         {
-            file = System.IO.File.Open(Application.persistentDataPath + "/CreatMap_Data/" + fiename + ".json", FileMode.Open);
-            string gett = (string)binaryFormatter.Deserialize(file);
-            List<BoxPos> obj = JsonMapper.ToObject<List<BoxPos>>(gett);
+            file = System.IO.File.Open(Application.persistentDataPath + "/CreatMap_Data/" + filename + ".json", FileMode.Open);
+            string json = (string)binaryFormatter.Deserialize(file);
+            List<BoxPos> boxes = JsonMapper.ToObject<List<BoxPos>>(json);
             file.Close();
-            return obj;
+            return boxes;
         }
         else//没有地图
         {
@@ -286,11 +286,11 @@ public class CreatMap : MonoBehaviour
             }
             // A missing file is created with the (150, 150) placeholder list, kept in boxPosList;
             // null is returned, so the caller spawns nothing.
-            File.Create(Application.persistentDataPath + "/CreatMap_Data/" + fiename + ".json").Dispose();
+            File.Create(Application.persistentDataPath + "/CreatMap_Data/" + filename + ".json").Dispose();
 
             BinaryFormatter binaryFormatte2 = new BinaryFormatter();
         
-            file = System.IO.File.Open(Application.persistentDataPath + "/CreatMap_Data/" + fiename + ".json", FileMode.Open);
+            file = System.IO.File.Open(Application.persistentDataPath + "/CreatMap_Data/" + filename + ".json", FileMode.Open);
 
             BoxPos box = new BoxPos();
             box.x = 150;
