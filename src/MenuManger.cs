@@ -42,21 +42,21 @@ public class MenuManger : MonoBehaviour
             // folder.
             FileInfo[] filesInfo = theFolder.GetFiles("*", SearchOption.AllDirectories);
             Debug.Log(filesInfo.Length);
-            for (int a = 0; a < filesInfo.Length; a++)
+            for (int i = 0; i < filesInfo.Length; i++)
             {
-                if (!filesInfo[a].Name.EndsWith(".meta"))//避免读meta文件
+                if (!filesInfo[i].Name.EndsWith(".meta"))//避免读meta文件
                 {
-                    Debug.Log("Name:" + filesInfo[a].Name);
+                    Debug.Log("Name:" + filesInfo[i].Name);
                     // Each button goes 0.6 right of the last; Shuaxin starts posx over.
                     posx = posx + 0.6f;
-                    GameObject bo = Instantiate(MenuBox, new Vector3(posx, 0.6f, 0), Quaternion.identity);
+                    GameObject menuBox = Instantiate(MenuBox, new Vector3(posx, 0.6f, 0), Quaternion.identity);
                     GameObject box = Instantiate(newbox, new Vector3(0, 0, 0), Quaternion.identity);
                     box.transform.parent = Cannac.transform;
                     // The label is the text before the first dot, so "a.b.json" shows as "a".
-                    box.transform.GetChild(0).GetComponent<Text>().text = filesInfo[a].Name.Split('.')[0];
-                    bo.transform.parent = CreatMapNum.transform;
-                    bo.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 1);
-                    bo.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = filesInfo[a].Name.Split('.')[0];
+                    box.transform.GetChild(0).GetComponent<Text>().text = filesInfo[i].Name.Split('.')[0];
+                    menuBox.transform.parent = CreatMapNum.transform;
+                    menuBox.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 1);
+                    menuBox.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = filesInfo[i].Name.Split('.')[0];
                     //实现读取一个个的文档并且用一个map按钮来承接
                     //把map的名字给做上地图文件的那个对应的display值
                 }
@@ -147,19 +147,19 @@ public class MenuManger : MonoBehaviour
             DirectoryInfo theFolder = new DirectoryInfo(folder);
             FileInfo[] filesInfo = theFolder.GetFiles("*", SearchOption.AllDirectories);
             Debug.Log(filesInfo.Length);
-            for (int a = 0; a < filesInfo.Length; a++)
+            for (int i = 0; i < filesInfo.Length; i++)
             {
-                if (!filesInfo[a].Name.EndsWith(".meta"))//避免读meta文件
+                if (!filesInfo[i].Name.EndsWith(".meta"))//避免读meta文件
                 {
-                    Debug.Log("Name:" + filesInfo[a].Name);
+                    Debug.Log("Name:" + filesInfo[i].Name);
                     posx = posx + 0.6f;
-                    GameObject bo = Instantiate(MenuBox, new Vector3(posx, 0.6f, 0), Quaternion.identity);
+                    GameObject menuBox = Instantiate(MenuBox, new Vector3(posx, 0.6f, 0), Quaternion.identity);
                     GameObject box = Instantiate(newbox, new Vector3(0, 0, 0), Quaternion.identity);
                     box.transform.parent = Cannac.transform;
-                    box.transform.GetChild(0).GetComponent<Text>().text = filesInfo[a].Name.Split('.')[0];
-                    bo.transform.parent = CreatMapNum.transform;
-                    bo.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 1);
-                    bo.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = filesInfo[a].Name.Split('.')[0];
+                    box.transform.GetChild(0).GetComponent<Text>().text = filesInfo[i].Name.Split('.')[0];
+                    menuBox.transform.parent = CreatMapNum.transform;
+                    menuBox.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 1);
+                    menuBox.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = filesInfo[i].Name.Split('.')[0];
                     //实现读取一个个的文档并且用一个map按钮来承接
                     //把map的名字给做上地图文件的那个对应的display值
                 }
@@ -173,9 +173,9 @@ public class MenuManger : MonoBehaviour
     /// <summary>
     /// Holds the name chosen by Onclike.DeletButton until DeleteFiles runs.
     /// </summary>
-    public void UpdataFilename(string File2)
+    public void UpdataFilename(string mapName)
     {
-        Filename = File2;
+        Filename = mapName;
     }
 
    /// <summary>
