@@ -30,7 +30,7 @@ public class Onclike : MonoBehaviour
         // Looked up by object name, so renaming GameMangerNo2 in the scene makes this null.
         MapSet = GameObject.Find("GameMangerNo2");
         // The label is read now so the tween callbacks open the name shown at click time.
-        string shuru = text.text;
+        string mapName = text.text;
         gameObject.transform.DOScale(new Vector3(0.55f, 0.55f, 0.55f), 0.3f).OnComplete(
             () =>
             {
@@ -39,7 +39,7 @@ public class Onclike : MonoBehaviour
                         {
                             Camera.main.transform.DOMoveX(0.2f, 1);
                             MapSet.GetComponent<CreatMap>().enabled = true;
-                            MapSet.GetComponent<CreatMap>().NowFirstDo(shuru);
+                            MapSet.GetComponent<CreatMap>().NowFirstDo(mapName);
                             menu.ShowCreatMapButton();
                         }
                         );
@@ -55,7 +55,7 @@ public class Onclike : MonoBehaviour
         menu = FindObjectOfType<MenuManger>();
         MapSet = GameObject.Find("GameMangerNo2");
         
-        string shuru = text.text;
+        string mapName = text.text;
         // Scales up to 1 then down to 0.8, its resting size from Start, before switching to the
         // creation view.
         gameObject.transform.DOScale(new Vector3(1f, 1f, 1f), 0.3f).OnComplete(
@@ -71,7 +71,7 @@ public class Onclike : MonoBehaviour
                                );
                            creatViewContorl.DoCreatMap();
                            MapSet.GetComponent<CreatMap>().enabled = true;
-                           MapSet.GetComponent<CreatMap>().NowFirstDo(shuru);
+                           MapSet.GetComponent<CreatMap>().NowFirstDo(mapName);
                        }
                        );
 
