@@ -26,10 +26,10 @@ public class Toground : MonoBehaviour
 
             // Wall and block turn white while the cover and camera background turn black, which
             // inverts the scene's colours.
-            this.gameObject.transform.GetComponent<SpriteRenderer>().color = (new Color32(255, 255, 255, (byte)255));
-            collision.collider.transform.GetComponent<SpriteRenderer>().color = (new Color32(255, 255, 255, (byte)255));
-            zhe.gameObject.transform.GetComponent<SpriteRenderer>().color = (new Color32(0, 0, 0, (byte)255));
-            camera.backgroundColor = new Color32(0, 0, 0, (byte)255);
+            this.gameObject.transform.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
+            collision.collider.transform.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
+            zhe.gameObject.transform.GetComponent<SpriteRenderer>().color = new Color32(0, 0, 0, 255);
+            camera.backgroundColor = new Color32(0, 0, 0, 255);
             FindObjectOfType<TextCtrl>().disappear();
         }
     }
