@@ -37,11 +37,11 @@ public class END : MonoBehaviour
     {     
      
         System.Type type = transform.GetType();
-        object obj = type.GetProperty("rotationOrder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(transform, null);
+        object rotationOrder = type.GetProperty("rotationOrder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(transform, null);
         // The text has the form "(x, y, z)", so stripping the first and last characters leaves
         // three comma-separated numbers.
-        string str = type.GetMethod("GetLocalEulerAngles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(transform, new object[] { obj }).ToString().Remove(0, 1);
-        string[] splitStr = str.Remove(str.Length - 1, 1).Split(',');
+        string eulerText = type.GetMethod("GetLocalEulerAngles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(transform, new object[] { rotationOrder }).ToString().Remove(0, 1);
+        string[] splitStr = eulerText.Remove(eulerText.Length - 1, 1).Split(',');
         // Vector3.ToString writes the numbers in the invariant culture, so they are read in it too.
         return new Vector3(float.Parse(splitStr[0], CultureInfo.InvariantCulture), float.Parse(splitStr[1], CultureInfo.InvariantCulture), float.Parse(splitStr[2], CultureInfo.InvariantCulture));
 
