@@ -68,8 +68,8 @@ public class JC_Control : MonoBehaviour
 
     void loadNowPass()
     {
-        int x = FindObjectOfType<Save>().ReadLoad1();
-        if (x == 1)
+        int level = FindObjectOfType<Save>().ReadLoad1();
+        if (level == 1)
         {
             FindObjectOfType<TenAnim>().TextDisAppear();
         }
@@ -77,11 +77,11 @@ public class JC_Control : MonoBehaviour
 
         // Values above 10 are clamped to 10, and 0 also becomes 10 further down, so End2 and
         // TopChooseMove get a value from 1 to 10 when the read value is not negative.
-        if (x > 10)
-        { x = 10; }
-        else if (x == 2)
+        if (level > 10)
+        { level = 10; }
+        else if (level == 2)
         { }
-        else if (x == 10)
+        else if (level == 10)
         {
             FindObjectOfType<TenAnim>().Textreturn();
             Debug.Log("没有执行这个吗？");
@@ -93,19 +93,19 @@ public class JC_Control : MonoBehaviour
             FindObjectOfType<TenAnim>().TextDisAppear();
         }
 
-        Debug.Log("读取关卡=" + x);
+        Debug.Log("读取关卡=" + level);
  
-        if (x == 0)
+        if (level == 0)
         {
-            x = 10;
+            level = 10;
         }
         // All three pass flags are set before End2 runs, so no movement or button input gets
         // through during the end sequence.
         Speen.Nowmove = false;
         Contorl.isPass = true;
         OnButtonPressed.isPass = true;
-        FindObjectOfType<Speen>().End2(x);
-        FindObjectOfType<TopChoose>().TopChooseMove(x);
+        FindObjectOfType<Speen>().End2(level);
+        FindObjectOfType<TopChoose>().TopChooseMove(level);
        FindObjectOfType<UIChange>().PlayState();
 
     }
