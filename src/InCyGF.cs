@@ -13,8 +13,8 @@ public class InCyGF : MonoBehaviour
     /// Static flags outlive scene loads. Only the first Start keeps cygftexte and BGM, and later
     /// instances destroy their own BGM.
     /// </summary>
-    static bool isAlready;
-    static bool isAlready2;
+    static bool isCygfTestKept;
+    static bool isBgmKept;
 
     public void GotoCygf()
     {
@@ -36,19 +36,19 @@ public class InCyGF : MonoBehaviour
     {
         //单例音乐SkyCirlce
         cygftexte = FindObjectOfType<cygfTest>().gameObject;
-        if (!isAlready)
+        if (!isCygfTestKept)
         {
             DontDestroyOnLoad(cygftexte);
-            isAlready = true;
+            isCygfTestKept = true;
         }
-        if (isAlready2)
+        if (isBgmKept)
         {
             Destroy(BGM);
         }
         else
         {
             DontDestroyOnLoad(BGM);
-            isAlready2 = true;
+            isBgmKept = true;
         }
     }
 

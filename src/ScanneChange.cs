@@ -41,10 +41,10 @@ public class ScanneChange : MonoBehaviour
 
         // The static flag makes sure the first Scanego object found is kept across loads only
         // once, not again each time this scene is reloaded.
-        if(isAlready2 == false)
+        if(isTongxinKept == false)
         {
             DontDestroyOnLoad(tongxin);
-            isAlready2 = true;
+            isTongxinKept = true;
         }
 
 
@@ -60,7 +60,7 @@ public class ScanneChange : MonoBehaviour
 
     }
 
-    static bool isAlready2 = false;
+    static bool isTongxinKept = false;
     private void Update()
     {
         
