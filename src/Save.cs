@@ -40,11 +40,11 @@ public class Save : MonoBehaviour
 
 
     /// <summary>
-    /// a is the level just passed, so the level after it is stored as chapter 1 progress.
+    /// passedLevel is the level just passed, so the level after it is stored as chapter 1 progress.
     /// </summary>
-    public void save(int a)
+    public void save(int passedLevel)
     {
-        savePlayerData.Charper1_Pass = a + 1;
+        savePlayerData.Charper1_Pass = passedLevel + 1;
         string json = JsonUtility.ToJson(savePlayerData);
         File.WriteAllText(path, json);
 
@@ -106,10 +106,10 @@ public class Save : MonoBehaviour
 
 
     //保存的方法
-    public void save2(int a)
+    public void save2(int nextLevel)
     {
-        // a is stored as it is: ViewContorl.DoEnd already passes the level after the one passed.
-        savePlayerData.Charper2_Pass = a;
+        // nextLevel is stored as it is: ViewContorl.DoEnd already passes the level after the one passed.
+        savePlayerData.Charper2_Pass = nextLevel;
         string json = JsonUtility.ToJson(savePlayerData);
         File.WriteAllText(path, json);
         print("执行保存了");
