@@ -94,22 +94,22 @@ namespace DG.Tweening
             return t;
         }
 
-        static Vector3 V(Vector3 a, Vector3 b, float e) => Vector3.LerpUnclamped(a, b, e);
-        static float F(float a, float b, float e) => a + (b - a) * e;
-        static Color C(Color a, Color b, float e) => new Color(F(a.r, b.r, e), F(a.g, b.g, e), F(a.b, b.b, e), F(a.a, b.a, e));
+        static Vector3 LerpVector(Vector3 a, Vector3 b, float e) => Vector3.LerpUnclamped(a, b, e);
+        static float LerpFloat(float a, float b, float e) => a + (b - a) * e;
+        static Color LerpColor(Color a, Color b, float e) => new Color(LerpFloat(a.r, b.r, e), LerpFloat(a.g, b.g, e), LerpFloat(a.b, b.b, e), LerpFloat(a.a, b.a, e));
 
         public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
-            Make(t, duration, () => t.position, v => t.position = v, _ => endValue, V);
+            Make(t, duration, () => t.position, v => t.position = v, _ => endValue, LerpVector);
         public static Tweener DOMoveX(this Transform t, float endValue, float duration, bool snapping = false) =>
-            Make(t, duration, () => t.position, v => t.position = new Vector3(v.x, t.position.y, t.position.z), s => new Vector3(endValue, s.y, s.z), V);
+            Make(t, duration, () => t.position, v => t.position = new Vector3(v.x, t.position.y, t.position.z), s => new Vector3(endValue, s.y, s.z), LerpVector);
         public static Tweener DOMoveY(this Transform t, float endValue, float duration, bool snapping = false) =>
-            Make(t, duration, () => t.position, v => t.position = new Vector3(t.position.x, v.y, t.position.z), s => new Vector3(s.x, endValue, s.z), V);
+            Make(t, duration, () => t.position, v => t.position = new Vector3(t.position.x, v.y, t.position.z), s => new Vector3(s.x, endValue, s.z), LerpVector);
         public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
-            Make(t, duration, () => t.localPosition, v => t.localPosition = v, _ => endValue, V);
+            Make(t, duration, () => t.localPosition, v => t.localPosition = v, _ => endValue, LerpVector);
         public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration, bool snapping = false) =>
-            Make(t, duration, () => t.localPosition, v => t.localPosition = new Vector3(v.x, t.localPosition.y, t.localPosition.z), s => new Vector3(endValue, s.y, s.z), V);
+            Make(t, duration, () => t.localPosition, v => t.localPosition = new Vector3(v.x, t.localPosition.y, t.localPosition.z), s => new Vector3(endValue, s.y, s.z), LerpVector);
         public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration, bool snapping = false) =>
-            Make(t, duration, () => t.localPosition, v => t.localPosition = new Vector3(t.localPosition.x, v.y, t.localPosition.z), s => new Vector3(s.x, endValue, s.z), V);
+            Make(t, duration, () => t.localPosition, v => t.localPosition = new Vector3(t.localPosition.x, v.y, t.localPosition.z), s => new Vector3(s.x, endValue, s.z), LerpVector);
 
         public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
             Rotate(t, duration, () => t.parent == null ? t.GetLocalEulerAngles(0) : t.eulerAngles, v => t.eulerAngles = v, endValue);
@@ -126,7 +126,7 @@ namespace DG.Tweening
                 from = get();
                 to = from + new Vector3(Delta(from.x, end.x), Delta(from.y, end.y), Delta(from.z, end.z));
             };
-            tw.apply = e => set(e >= 1f ? end : V(from, to, e));
+            tw.apply = e => set(e >= 1f ? end : LerpVector(from, to, e));
             TweenDriver.Add(tw);
             return tw;
         }
@@ -138,11 +138,11 @@ namespace DG.Tweening
         }
 
         public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) =>
-            Make(t, duration, () => t.localScale, v => t.localScale = v, _ => endValue, V);
+            Make(t, duration, () => t.localScale, v => t.localScale = v, _ => endValue, LerpVector);
         public static Tweener DOScaleX(this Transform t, float endValue, float duration) =>
-            Make(t, duration, () => t.localScale, v => t.localScale = new Vector3(v.x, t.localScale.y, t.localScale.z), s => new Vector3(endValue, s.y, s.z), V);
+            Make(t, duration, () => t.localScale, v => t.localScale = new Vector3(v.x, t.localScale.y, t.localScale.z), s => new Vector3(endValue, s.y, s.z), LerpVector);
         public static Tweener DOScaleY(this Transform t, float endValue, float duration) =>
-            Make(t, duration, () => t.localScale, v => t.localScale = new Vector3(t.localScale.x, v.y, t.localScale.z), s => new Vector3(s.x, endValue, s.z), V);
+            Make(t, duration, () => t.localScale, v => t.localScale = new Vector3(t.localScale.x, v.y, t.localScale.z), s => new Vector3(s.x, endValue, s.z), LerpVector);
 
         static readonly System.Random random = new System.Random();
 
@@ -168,20 +168,20 @@ namespace DG.Tweening
             Shake(c.transform, duration, strength, fadeOut);
 
         public static Tweener DOOrthoSize(this Camera c, float endValue, float duration) =>
-            Make(c, duration, () => c.orthographicSize, v => c.orthographicSize = v, _ => endValue, F);
+            Make(c, duration, () => c.orthographicSize, v => c.orthographicSize = v, _ => endValue, LerpFloat);
 
         public static Tweener DOFade(this Graphic g, float endValue, float duration) =>
-            Make(g, duration, () => g.color, v => g.color = v, s => new Color(s.r, s.g, s.b, endValue), C);
+            Make(g, duration, () => g.color, v => g.color = v, s => new Color(s.r, s.g, s.b, endValue), LerpColor);
         public static Tweener DOColor(this Graphic g, Color endValue, float duration) =>
-            Make(g, duration, () => g.color, v => g.color = v, _ => endValue, C);
+            Make(g, duration, () => g.color, v => g.color = v, _ => endValue, LerpColor);
         public static Tweener DOFade(this SpriteRenderer r, float endValue, float duration) =>
-            Make(r, duration, () => r.color, v => r.color = v, s => new Color(s.r, s.g, s.b, endValue), C);
+            Make(r, duration, () => r.color, v => r.color = v, s => new Color(s.r, s.g, s.b, endValue), LerpColor);
         public static Tweener DOColor(this SpriteRenderer r, Color endValue, float duration) =>
-            Make(r, duration, () => r.color, v => r.color = v, _ => endValue, C);
+            Make(r, duration, () => r.color, v => r.color = v, _ => endValue, LerpColor);
 
         public static int DOKill(this Component target, bool complete = false) => TweenDriver.Kill(target);
 
         public static Tweener DOText(this Text text, string endValue, float duration) =>
-            Make(text, duration, () => 0f, v => text.text = endValue.Substring(0, (int)(endValue.Length * v)), _ => 1f, F);
+            Make(text, duration, () => 0f, v => text.text = endValue.Substring(0, (int)(endValue.Length * v)), _ => 1f, LerpFloat);
     }
 }
