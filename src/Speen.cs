@@ -446,70 +446,70 @@ public class Speen : MonoBehaviour
         this.Ared.GetComponent<BoxCollider2D>().isTrigger = true;
         this.Bbuld.GetComponent<BoxCollider2D>().isTrigger = true;
         double nextLevel = this.level + 1.0;
-        Vector3 pos;
-        Vector3 vector;
+        Vector3 redPos;
+        Vector3 bluePos;
         // This is an exact double comparison. A map x that is not an exact multiple of 6 matches
         // no case and falls to the default positions in the last else.
         if (nextLevel == 1.0)
         {
-            pos = new Vector3(-0.67f, -0.116f, 0f);
-            vector = new Vector3(1.3f, -0.116f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-0.67f, -0.116f, 0f);
+            bluePos = new Vector3(1.3f, -0.116f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
             Debug.Log("第二关");
         }
         else if (nextLevel == 2.0)
         {
-            pos = new Vector3(-0.67f, -0.116f, 0f);
-            vector = new Vector3(1.3f, -0.116f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-0.67f, -0.116f, 0f);
+            bluePos = new Vector3(1.3f, -0.116f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
             Debug.Log("第er关");
         }
         else if (nextLevel == 3.0)
         {
-            pos = new Vector3(-1.516f, -0.167f, 0f);
-            vector = new Vector3(1.427f, -0.154f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-1.516f, -0.167f, 0f);
+            bluePos = new Vector3(1.427f, -0.154f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
             Debug.Log("第三关");
         }
         else if (nextLevel == 4.0)
         {
-            pos = new Vector3(-1.02f, -0.131f, 0f);
-            vector = new Vector3(0.843f, -0.362f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-1.02f, -0.131f, 0f);
+            bluePos = new Vector3(0.843f, -0.362f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
             // CameraMax is set only here and in the 7 case. Other levels keep whatever value it
             // already had.
             this.CameraMax = 1.16f;
         }
         else if (nextLevel == 5.0)
         {
-            pos = new Vector3(-0.749f, -0.781f, 0f);
-            vector = new Vector3(0.745f, -0.769f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-0.749f, -0.781f, 0f);
+            bluePos = new Vector3(0.745f, -0.769f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
         }
         else if (nextLevel == 6.0)
         {
-            pos = new Vector3(-1.02f, -0.05f, 0f);
-            vector = new Vector3(0.4f, 0.15f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-1.02f, -0.05f, 0f);
+            bluePos = new Vector3(0.4f, 0.15f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
         }
         else if (nextLevel == 7.0)
         {
-            pos = new Vector3(-1.005f, -0.473f, 0f);
-            vector = new Vector3(1.32f, -0.51f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-1.005f, -0.473f, 0f);
+            bluePos = new Vector3(1.32f, -0.51f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
             this.CameraMax = 1.15f;
         }
         else if (nextLevel == 8.0)
         {
-            pos = new Vector3(-1.831f, 0.071f, 0f);
-            vector = new Vector3(1.86f, 0.09f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-1.831f, 0.071f, 0f);
+            bluePos = new Vector3(1.86f, 0.09f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
         }
         else if (nextLevel == 9.0)
         {
-            pos = new Vector3(-0.875f, 0.832f, 0f);
-            vector = new Vector3(0.766f, 0.858f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-0.875f, 0.832f, 0f);
+            bluePos = new Vector3(0.766f, 0.858f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
         }
         else if (nextLevel == 10.0)
         {
@@ -526,9 +526,9 @@ public class Speen : MonoBehaviour
                 Invoke("yc", 2.5f);
             }
             Debug.Log("第十关过场触发");
-            pos = new Vector3(-0.2f, 0.196f, 0f);
-            vector = new Vector3(0.2f, 0.204f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-0.2f, 0.196f, 0f);
+            bluePos = new Vector3(0.2f, 0.204f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
         }
         else if (nextLevel == 11.0)
         {
@@ -536,9 +536,9 @@ public class Speen : MonoBehaviour
         }
         else
         {
-            pos = new Vector3(-0.76f, -0.116f, 0f);
-            vector = new Vector3(0.67f, -0.116f, 0f);
-            this.RedandBulePostion(pos, vector);
+            redPos = new Vector3(-0.76f, -0.116f, 0f);
+            bluePos = new Vector3(0.67f, -0.116f, 0f);
+            this.RedandBulePostion(redPos, bluePos);
             Debug.Log("其他关");
         }
         return this.level;
@@ -566,8 +566,8 @@ public class Speen : MonoBehaviour
         // Reset before the switch so levels without their own value zoom back to 1.11. Only 4 and
         // 7 override it.
         this.CameraMax = 1.11f;
-        Vector3 pos;
-        Vector3 vector;
+        Vector3 redPos;
+        Vector3 bluePos;
         switch (level)
         {
             // Outside 1–10 no block is moved, but the trigger state and CameraMax above are still
@@ -575,59 +575,59 @@ public class Speen : MonoBehaviour
             default:
                 return;
             case 1:
-                pos = new Vector3(-1.23f, -0.011f, 0f);
-                vector = new Vector3(1.18f, -0.011f, 0f);
-                this.RedandBulePostion(pos, vector);
+                redPos = new Vector3(-1.23f, -0.011f, 0f);
+                bluePos = new Vector3(1.18f, -0.011f, 0f);
+                this.RedandBulePostion(redPos, bluePos);
                 return;
             case 2:
-                pos = new Vector3(-0.67f, -0.116f, 0f);
-                vector = new Vector3(1.3f, -0.116f, 0f);
-                this.RedandBulePostion(pos, vector);
+                redPos = new Vector3(-0.67f, -0.116f, 0f);
+                bluePos = new Vector3(1.3f, -0.116f, 0f);
+                this.RedandBulePostion(redPos, bluePos);
                 return;
             case 3:
-                pos = new Vector3(-1.516f, -0.167f, 0f);
-                vector = new Vector3(1.427f, -0.154f, 0f);
-                this.RedandBulePostion(pos, vector);
+                redPos = new Vector3(-1.516f, -0.167f, 0f);
+                bluePos = new Vector3(1.427f, -0.154f, 0f);
+                this.RedandBulePostion(redPos, bluePos);
                 Debug.Log("第三关");
                 return;
             case 4:
-                pos = new Vector3(-1.02f, -0.131f, 0f);
-                vector = new Vector3(0.843f, -0.362f, 0f);
-                this.RedandBulePostion(pos, vector);
+                redPos = new Vector3(-1.02f, -0.131f, 0f);
+                bluePos = new Vector3(0.843f, -0.362f, 0f);
+                this.RedandBulePostion(redPos, bluePos);
                 this.CameraMax = 1.16f;
                 return;
             case 5:
-                pos = new Vector3(-0.749f, -0.781f, 0f);
-                vector = new Vector3(0.745f, -0.769f, 0f);
-                this.RedandBulePostion(pos, vector);
+                redPos = new Vector3(-0.749f, -0.781f, 0f);
+                bluePos = new Vector3(0.745f, -0.769f, 0f);
+                this.RedandBulePostion(redPos, bluePos);
                 return;
             case 6:
-                pos = new Vector3(-1.02f, -0.05f, 0f);
-                vector = new Vector3(0.4f, 0.15f, 0f);
-                this.RedandBulePostion(pos, vector);
+                redPos = new Vector3(-1.02f, -0.05f, 0f);
+                bluePos = new Vector3(0.4f, 0.15f, 0f);
+                this.RedandBulePostion(redPos, bluePos);
                 return;
             case 7:
-                pos = new Vector3(-1.005f, -0.473f, 0f);
-                vector = new Vector3(1.32f, -0.51f, 0f);
-                this.RedandBulePostion(pos, vector);
+                redPos = new Vector3(-1.005f, -0.473f, 0f);
+                bluePos = new Vector3(1.32f, -0.51f, 0f);
+                this.RedandBulePostion(redPos, bluePos);
                 this.CameraMax = 1.15f;
                 return;
             case 8:
-                pos = new Vector3(-1.831f, 0.071f, 0f);
-                vector = new Vector3(1.86f, 0.09f, 0f);
-                this.RedandBulePostion(pos, vector);
+                redPos = new Vector3(-1.831f, 0.071f, 0f);
+                bluePos = new Vector3(1.86f, 0.09f, 0f);
+                this.RedandBulePostion(redPos, bluePos);
                 return;
             case 9:
-                pos = new Vector3(-0.875f, 0.832f, 0f);
-                vector = new Vector3(0.766f, 0.858f, 0f);
-                this.RedandBulePostion(pos, vector);
+                redPos = new Vector3(-0.875f, 0.832f, 0f);
+                bluePos = new Vector3(0.766f, 0.858f, 0f);
+                this.RedandBulePostion(redPos, bluePos);
                 return;
             case 10:
                 Debug.Log("第十关过场触发");
-                pos = new Vector3(-0.2f, 0.196f, 0f);
-                vector = new Vector3(0.2f, 0.204f, 0f);
+                redPos = new Vector3(-0.2f, 0.196f, 0f);
+                bluePos = new Vector3(0.2f, 0.204f, 0f);
                 TenBox.isTenAnim = true;
-                this.RedandBulePostion(pos, vector);
+                this.RedandBulePostion(redPos, bluePos);
                 return;
         }
     }
