@@ -325,9 +325,8 @@ public class JC_ControlTextTwoStatge : MonoBehaviour
                                         //文本6是6号击活文本
                                         wenben.DOText(wen6, 1);
 
-                                        // Control comes back only after wen6 starts, with
-                                        // Speen.Nowmove and JC_Control.suo cleared the same way as
-                                        // after wen3.
+                                        // Control comes back only after wen6 starts: Speen.Nowmove
+                                        // is set as after wen3, and JC_Control.suo is cleared.
                                         FindObjectOfType<JC_ChuPingControl>().TrueChuping();
                                         Speen.Nowmove = true;
 
