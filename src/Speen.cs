@@ -25,9 +25,9 @@ public class Speen : MonoBehaviour
     public void NowRotate()
     {
         // The angles are absolute: the object ends at 225° whatever its starting rotation.
-        base.gameObject.transform.DORotate(new Vector3(0f, 0f, 45f), 0.5f).OnComplete(delegate
+        gameObject.transform.DORotate(new Vector3(0f, 0f, 45f), 0.5f).OnComplete(delegate
         {
-            base.gameObject.transform.DORotate(new Vector3(0f, 0f, 225f), 0.5f);
+            gameObject.transform.DORotate(new Vector3(0f, 0f, 225f), 0.5f);
         });
     }
 
@@ -49,9 +49,9 @@ public class Speen : MonoBehaviour
         Debug.Log("End不带参");
         Speen.Nowmove = false;
         // The second tween sets the scale the pulse ends at.
-        base.gameObject.transform.DOScale(new Vector3(0.23f, 0.23f, 0.23f), 0.5f).OnComplete(delegate
+        gameObject.transform.DOScale(new Vector3(0.23f, 0.23f, 0.23f), 0.5f).OnComplete(delegate
         {
-            base.gameObject.transform.DOScale(new Vector3(0.19f, 0.19f, 0.25f), 0.5f).OnComplete(delegate
+            gameObject.transform.DOScale(new Vector3(0.19f, 0.19f, 0.25f), 0.5f).OnComplete(delegate
             {
                 UnityEngine.Object.FindObjectOfType<SquareSkill>().ReturnTo();
                 this.DecideLevel();
@@ -128,9 +128,9 @@ public class Speen : MonoBehaviour
         Debug.Log("End不带参");
         // Nowmove stays false until the map move completes.
         Speen.Nowmove = false;
-        base.gameObject.transform.DOScale(new Vector3(0.23f, 0.23f, 0.23f), 0.5f).OnComplete(delegate
+        gameObject.transform.DOScale(new Vector3(0.23f, 0.23f, 0.23f), 0.5f).OnComplete(delegate
         {
-            base.gameObject.transform.DOScale(new Vector3(0.19f, 0.19f, 0.25f), 0.5f).OnComplete(delegate
+            gameObject.transform.DOScale(new Vector3(0.19f, 0.19f, 0.25f), 0.5f).OnComplete(delegate
             {
                 UnityEngine.Object.FindObjectOfType<SquareSkill>().ReturnTo();
                 this.DecideLevel();
@@ -220,7 +220,7 @@ public class Speen : MonoBehaviour
         Debug.Log("Eend  代餐");
         Speen.Nowmove = false;
         // Each pulse step takes 0.1 s here, against 0.5 s in End().
-        base.gameObject.transform.DOScale(new Vector3(0.23f, 0.23f, 0.3f), 0.1f).OnComplete(delegate
+        gameObject.transform.DOScale(new Vector3(0.23f, 0.23f, 0.3f), 0.1f).OnComplete(delegate
         {
             Debug.Log("这是第一个动画-over");
             this.Ared.gameObject.transform.Rotate(new Vector3(0f, 0f, 0f));
@@ -349,7 +349,7 @@ public class Speen : MonoBehaviour
         }
         UnityEngine.Object.FindObjectOfType<SquareSkill>().ReturnTo();
         Speen.Nowmove = false;
-        base.gameObject.transform.DOScale(new Vector3(0.23f, 0.23f, 0.3f), 0.2f).OnComplete(delegate
+        gameObject.transform.DOScale(new Vector3(0.23f, 0.23f, 0.3f), 0.2f).OnComplete(delegate
         {
             this.Ared.gameObject.transform.Rotate(new Vector3(0f, 0f, 0f));
             this.gameObject.transform.DOScale(new Vector3(0.19f, 0.19f, 0.25f), 0.2f).OnComplete(delegate
